@@ -1,0 +1,28 @@
+using Core;
+using Interfaces;
+using Xamarin.Forms;
+using Xamarin.Forms.Maps;
+using ViewModels;
+using System.Collections.ObjectModel;
+using Xamarin.Essentials;
+using DraviRia.Config;
+using Rg.Plugins.Popup.Extensions;
+using DraviRia.Extensions;
+using Enums;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
+using System.Runtime.Serialization.Json;
+
+namespace DraviRia.ViewModels
+{
+    /// <summary>
+    /// Callback signatures. Handlers receive the position, pin list or int value directly, with no
+    /// sender argument.
+    /// </summary>
+    public delegate void CurrentLocationHandler22(Position currentLocation);
+    public delegate void TextChangedHandler222(ObservableCollection<IMapModel> pinList, Position currentLocation, string distanceRange, bool isUserLocation);
+    public delegate void SetPulldownSelection(int value);
+    public delegate void SetEnvironmentSelection(int value);
+    public delegate void StoresSliderHandler(int value);
+
+}
