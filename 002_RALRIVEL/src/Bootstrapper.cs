@@ -10,7 +10,6 @@ using DraviRia.Views;
 using DraviRia.Views.FB;
 using Xamarin.Forms;
 using DraviRia;
-using WCCExtensions;
 using WCCMobileServiceAgent.Services;
 using WCCExtensions.Interfaces;
 
@@ -24,8 +23,8 @@ namespace RALRIVEL
             // Services, context, configuration and storage are singletons, so every page and view
             // model shares one instance for the app's lifetime.
             builder.RegisterType<WCCMobileServiceAgent.Services.Service>().As<WCCMobileServiceAgent.Services.IService>().SingleInstance();
-            builder.RegisterType<RALRIVEL.Services.DialogService>().As<IDialogProvider>().SingleInstance();
-            builder.RegisterType<RALRIVEL.Services.Navigator>().As<RALRIVEL.Services.INavigator>().SingleInstance();
+            builder.RegisterType<Services.DialogService>().As<IDialogProvider>().SingleInstance();
+            builder.RegisterType<Services.Navigator>().As<Services.INavigator>().SingleInstance();
             builder.RegisterType<RALRIVEL.MobileAppContext>().As<Interfaces.IAppContext>().SingleInstance();
 
             builder.RegisterType<global::Config.BaseAnalyticsReport>().As<IAnalyticsReport>().SingleInstance();
@@ -275,7 +274,7 @@ namespace RALRIVEL
         
         protected override void StartApplication()
         {
-            base.StartApplication(false);
+            StartApplication(false);
         }
         
         protected async override void StartApplication(bool isWhatsNew)

@@ -2,16 +2,13 @@ using Enums;
 using DraviRia.Extensions;
 using Interfaces;
 using Services;
-using WCCMobileServiceAgent.Data;
 using Bootstrapping;
 using WCCMobileServiceAgent.Services;
 using ViewModels;
-using Models;
 using Factories;
-using RALRIVEL.Models;
 using DraviRia.ViewModels;
 using Xamarin.Essentials;
-using DraviRia.Config;
+using Config;
 using Extensions;
 using WCCExtensions.Interfaces;
 

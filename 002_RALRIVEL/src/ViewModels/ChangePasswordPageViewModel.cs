@@ -1,13 +1,10 @@
-using Models;
 using WCCMobileServiceAgent.Services;
 using Bootstrapping;
 using Interfaces;
 using Services;
-using WCCExtensions.Extensions;
 using Factories;
 using DraviRia.Extensions;
-using DraviRia.Config;
-using RALRIVEL.Models;
+using Config;
 using RALRIVEL.Views;
 using DraviRia.ViewModels;
 using ViewModels;

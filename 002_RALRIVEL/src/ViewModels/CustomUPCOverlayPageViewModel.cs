@@ -1,20 +1,14 @@
 using Xamarin.Forms;
-using WCCMobileServiceAgent.Data;
 using WCCMobileServiceAgent.Services;
 using Interfaces;
 using Factories;
 using Services;
 using WCCExtensions.Interfaces;
 using DraviRia.ViewModels;
-using RALRIVEL.Models;
 using RALRIVEL.Views;
-using YoutubePlayer;
-using DraviRia.Helpers;
-using Models;
 using ViewModels;
 using Enums;
 using DraviRia.Extensions;
-using WCCExtensions.Models;
 
 
 namespace RALRIVEL.ViewModels

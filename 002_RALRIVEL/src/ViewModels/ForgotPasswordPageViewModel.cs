@@ -1,20 +1,15 @@
 using Bootstrapping;
 using Interfaces;
 using Services;
-using WCCExtensions.Extensions;
-using WCCMobileServiceAgent.Data;
 using WCCMobileServiceAgent.Services;
 using Factories;
-using DraviRia.Helpers;
 using WCCExtensions.Interfaces;
-using Models;
 using Enums;
-using RALRIVEL.Models;
 using RALRIVEL.Views;
 using DraviRia.ViewModels;
 using ViewModels;
 using DraviRia.Extensions;
-using DraviRia.Config;
+using Config;
 
 namespace RALRIVEL.ViewModels
 {

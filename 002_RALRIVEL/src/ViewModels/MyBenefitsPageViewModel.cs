@@ -6,28 +6,20 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Core;
-using DataObjects;
-using DraviRia.Enums;
+using Enums;
 using DraviRia.Extensions;
 
 using System.Windows.Input;
-using WCC;
-using WCC.Popup;
 using Xamarin.Forms;
-using Enums = DraviRia.Enums;
-using WCCExtensions.Helper;
 using WCCExtensions.Interfaces;
-using AppResources;
 using DraviRia.ViewModels;
-using DraviRia.ViewModels.Interfaces;
+using Interfaces;
 using WCCMobileServiceAgent.Models;
 using WCCMobileServiceAgent.Services;
-using static DraviRia.Extensions.AnalyticTypes;
-using static DraviRia.Enums.Enums;
 
 namespace RALRIVEL.ViewModels
 {
-    public class MyBenefitsPageViewModel : BaseViewModel, IDisposable
+    public class MyBenefitsPageViewModel : BaseMyBenefitsPageViewModel, IDisposable
     {
         private string _forgotPasswordButtonTitle;
         private string _userName;

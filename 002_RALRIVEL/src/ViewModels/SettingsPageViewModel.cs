@@ -3,7 +3,6 @@ using DraviRia.ViewModels;
 using Config;
 using Factories;
 using Interfaces;
-using Models;
 using Services;
 using WCCMobileServiceAgent.Services;
 using Enums;

@@ -1,4 +1,4 @@
-using TELMEVOExtensions.Interfaces;
+using WCCExtensions.Interfaces;
 namespace Config
 {
     public class BaseAnalyticsReport : IAnalyticsReport

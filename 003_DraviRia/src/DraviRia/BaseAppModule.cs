@@ -1,15 +1,15 @@
 using System;
 using Autofac;
-using DraviRia.Config;
-using TELMEVOMobileServiceAgent.Services;
+using Config;
+using WCCMobileServiceAgent.Services;
 using DraviRia.ViewModels;
 using Xamarin.Forms;
 
-using DraviRia.Interfaces;
-using DraviRia.Services;
+using Interfaces;
+using Services;
 using DraviRia.Views;
 using DraviRia.Views.Login;
-using DraviRia.ExtendedViews;
+using ExtendedViews;
 using DraviRia.Views.FB;
 
 namespace DraviRia
@@ -26,7 +26,7 @@ namespace DraviRia
             // shares the same navigator, dialog provider and app context.
             builder.RegisterType<Service>().As<IService>().SingleInstance();
             builder.RegisterType<DialogService>().As<IDialogProvider>().SingleInstance();
-            builder.RegisterType<DraviRia.Services.Navigator>().As<INavigator>().SingleInstance();
+            builder.RegisterType<Services.Navigator>().As<INavigator>().SingleInstance();
             builder.RegisterType<BaseAppContext>().As<IAppContext>().SingleInstance();
 
             builder.RegisterType<BaseMenu>().As<IMenu>().SingleInstance();
@@ -78,7 +78,7 @@ namespace DraviRia
             builder.RegisterType<BaseMyBenefitsFuturePage>();
             builder.RegisterType<BaseMyBenefitsFuturePageViewModel>().SingleInstance();
 
-            builder.RegisterType<BaseMyBenefitsPage>().SingleInstance();
+            builder.RegisterType<RALRIVEL.Views.MyBenefitsPage>().SingleInstance();
             builder.RegisterType<BaseMyBenefitsPageViewModel>().SingleInstance();
 
             builder.RegisterType<BaseSettingsPage>().SingleInstance();

@@ -124,7 +124,7 @@ namespace DraviRia
             viewFactory.Register<BaseForgotPasswordPageViewModel, BaseForgotPasswordPage>();
             viewFactory.Register<BaseMyAppointmentsPageViewModel, BaseMyAppointmentsPage>();
 
-            viewFactory.Register<BaseMyBenefitsPageViewModel, BaseMyBenefitsPage>();
+            viewFactory.Register<BaseMyBenefitsPageViewModel, RALRIVEL.Views.MyBenefitsPage>();
             viewFactory.Register<BaseMyBenefitsAPLBrandPageViewModel, BaseMyBenefitsAPLBrandPage>();
             viewFactory.Register<BaseMyBenefitsFuturePageViewModel, BaseMyBenefitsFuturePage>();
 

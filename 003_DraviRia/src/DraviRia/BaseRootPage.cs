@@ -4,7 +4,7 @@ using Enums;
 using Extensions;
 using Factories;
 using Interfaces;
-using DraviRia.Config;
+using Config;
 using DraviRia.Extensions;
 using DraviRia.ViewModels;
 using DraviRia.Views;

@@ -2,7 +2,7 @@ using Core;
 using Interfaces;
 using Xamarin.Forms;
 using ViewModels;
-using DraviRia.Config;
+using Config;
 using Xamarin.Forms.Maps;
 using System.Collections.Generic;
 

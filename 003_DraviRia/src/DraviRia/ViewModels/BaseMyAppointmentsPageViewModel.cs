@@ -8,17 +8,14 @@ using System.Linq;
 using System.Net;
 using System.Windows.Input;
 using Flurry.Analytics;
-using DraviRia.Config;
-using DraviRia.Core;
-using DraviRia.DataObjects;
-using DraviRia.Enums;
+using Config;
+using Core;
+using Enums;
 using DraviRia.Extensions;
-using DraviRia.Interfaces;
-using DraviRia.Models;
-using DraviRia.ServiceModels;
-using DraviRia.Services;
-using TELMEVOMobileServiceAgent.Models;
-using TELMEVOMobileServiceAgent.Services;
+using Interfaces;
+using Services;
+using WCCMobileServiceAgent.Models;
+using WCCMobileServiceAgent.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 #endregion
@@ -710,7 +707,7 @@ namespace DraviRia.ViewModels
             IDialogProvider dialogProvider,
             Factories.IViewFactory viewFactory,
             IThemeManager themeManager,            
-            TELMEVOExtensions.Interfaces.IAnalyticsReport analyticsreport,
+            WCCExtensions.Interfaces.IAnalyticsReport analyticsreport,
             IAppContext appContext)
             : base(navigator, service, dialogProvider, viewFactory, themeManager, analyticsreport, appContext)
         {

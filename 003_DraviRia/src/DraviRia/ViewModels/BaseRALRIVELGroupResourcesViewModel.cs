@@ -6,13 +6,12 @@ using System.Linq;
 using System.Windows.Input;
 using Extensions;
 using Newtonsoft.Json;
-using DraviRia.Config;
-using DraviRia.Enums;
+using Config;
+using Enums;
 using DraviRia.Extensions;
-using DraviRia.Models.Core;
-using DraviRia.Services;
-using TELMEVOMobileServiceAgent.Models;
-using TELMEVOMobileServiceAgent.Services;
+using Services;
+using WCCMobileServiceAgent.Models;
+using WCCMobileServiceAgent.Services;
 using Xamarin.Forms;
 
 namespace DraviRia.ViewModels
@@ -50,26 +49,26 @@ namespace DraviRia.ViewModels
         /// language change only shows after refresh raises PropertyChanged for it.
         /// </summary>
         public string TextClickHereToExpand => BaseConfiguration.TextClickHereToExpand[BaseConfiguration.LangNum];
-        public string TexteRALRIVELCustomerService => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetTexteRALRIVELCustomerService()[BaseConfiguration.LangNum];
-        public string TextPelralixeRALRIVELServicesHelpdesk => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetTextPelralixeRALRIVELServicesHelpdesk()[BaseConfiguration.LangNum];
-        public string TextPhone => BaseConfiguration.TextPhone[BaseConfiguration.LangNum] + ": " + DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
-        public string TextEmail => BaseConfiguration.TextEmail[BaseConfiguration.LangNum] + ": " + DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetHelpDeskEmail()[BaseConfiguration.LangNum];
+        public string TexteRALRIVELCustomerService => DependencyService.Get<Interfaces.IConfiguration>().GetTexteRALRIVELCustomerService()[BaseConfiguration.LangNum];
+        public string TextPelralixeRALRIVELServicesHelpdesk => DependencyService.Get<Interfaces.IConfiguration>().GetTextPelralixeRALRIVELServicesHelpdesk()[BaseConfiguration.LangNum];
+        public string TextPhone => BaseConfiguration.TextPhone[BaseConfiguration.LangNum] + ": " + DependencyService.Get<Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
+        public string TextEmail => BaseConfiguration.TextEmail[BaseConfiguration.LangNum] + ": " + DependencyService.Get<Interfaces.IConfiguration>().GetHelpDeskEmail()[BaseConfiguration.LangNum];
         public string TextForeRALRIVELTransactionDisputes => BaseConfiguration.TextForeRALRIVELTransactionDisputes[BaseConfiguration.LangNum];
-        public string Textcall => BaseConfiguration.TextCall[BaseConfiguration.LangNum] + " " + DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
+        public string Textcall => BaseConfiguration.TextCall[BaseConfiguration.LangNum] + " " + DependencyService.Get<Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
         
-        public string TextThisinstitutionisanequalopportunityprovider => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum];
-        public string TextVendorPhone => BaseConfiguration.TextVendorPhone[BaseConfiguration.LangNum] + ": " + DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetVendorHotLine()[BaseConfiguration.LangNum];
+        public string TextThisinstitutionisanequalopportunityprovider => DependencyService.Get<Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum];
+        public string TextVendorPhone => BaseConfiguration.TextVendorPhone[BaseConfiguration.LangNum] + ": " + DependencyService.Get<Interfaces.IConfiguration>().GetVendorHotLine()[BaseConfiguration.LangNum];
 
         /// <summary>
         /// The line is hidden when the configured text for the current language is an empty string.
         /// </summary>
-        public bool ShowThisinstitutionisanequalopportunityprovider => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum].Equals("")==false;
+        public bool ShowThisinstitutionisanequalopportunityprovider => DependencyService.Get<Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum].Equals("")==false;
 
         /// <summary>
         /// The vendor phone row is shown only when a vendor hotline is configured for the current
         /// language.
         /// </summary>
-        public bool ShowVendorPhone => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetVendorHotLine()[BaseConfiguration.LangNum].Equals("") == false;
+        public bool ShowVendorPhone => DependencyService.Get<Interfaces.IConfiguration>().GetVendorHotLine()[BaseConfiguration.LangNum].Equals("") == false;
 
         public bool IsNotEmpty
         {
@@ -118,7 +117,7 @@ namespace DraviRia.ViewModels
 
         #region Construction and setup
 
-        public BaseRALRIVELGroupResourcesPageViewModel(INavigator navigator, IService service, Interfaces.IDialogProvider dialogProvider, Factories.IViewFactory viewFactory, Interfaces.IThemeManager themeManager,TELMEVOExtensions.Interfaces.IAnalyticsReport analyticsreport, Interfaces.IAppContext appContext)
+        public BaseRALRIVELGroupResourcesPageViewModel(INavigator navigator, IService service, Interfaces.IDialogProvider dialogProvider, Factories.IViewFactory viewFactory, Interfaces.IThemeManager themeManager,WCCExtensions.Interfaces.IAnalyticsReport analyticsreport, Interfaces.IAppContext appContext)
             : base(navigator, service, dialogProvider, viewFactory, themeManager,analyticsreport,appContext)
         {
             Title = BaseConfiguration.TextRALRIVELResourceLinks[BaseConfiguration.LangNum];
@@ -313,7 +312,7 @@ namespace DraviRia.ViewModels
             {
                 return new Command(() =>
                 {
-                    var configurations = DependencyService.Get<DraviRia.Interfaces.IConfiguration>();
+                    var configurations = DependencyService.Get<Interfaces.IConfiguration>();
                     OnCallCommandPress(configurations.GetHelpDeskPhone()[BaseConfiguration.LangNum]);
                 });
             }
@@ -325,7 +324,7 @@ namespace DraviRia.ViewModels
             // every language.
             _iAnalyticsReport.LogMethodEvent(BaseConfiguration.TextRALRIVELResourceLinks[0], "OnCallCommandPress");
 
-            var _helper = DependencyService.Get<DraviRia.Interfaces.IHelper>();
+            var _helper = DependencyService.Get<Interfaces.IHelper>();
             _helper?.Dial(phone);
         }
 
@@ -337,7 +336,7 @@ namespace DraviRia.ViewModels
             {
                 return new Command(() =>
                 {
-                    var configurations = DependencyService.Get<DraviRia.Interfaces.IConfiguration>();
+                    var configurations = DependencyService.Get<Interfaces.IConfiguration>();
                     OnVendorCallCommandPress(configurations.GetVendorHotLine()[BaseConfiguration.LangNum]);
                 });
             }
@@ -346,13 +345,13 @@ namespace DraviRia.ViewModels
         protected void OnVendorCallCommandPress(string phone)
         {
 
-            var configurations = DependencyService.Get<DraviRia.Interfaces.IConfiguration>();
+            var configurations = DependencyService.Get<Interfaces.IConfiguration>();
 
             // Logs the hotline number for the current language as the event name, unlike the
             // help-desk call above.
             _iAnalyticsReport.LogMethodEvent(configurations.GetVendorHotLine()[BaseConfiguration.LangNum], "OnVendorCallCommandPress");
 
-            var _helper = DependencyService.Get<DraviRia.Interfaces.IHelper>();
+            var _helper = DependencyService.Get<Interfaces.IHelper>();
             _helper?.Dial(phone);
         }
 

@@ -7,12 +7,12 @@ using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Extensions;
 using Newtonsoft.Json;
-using DraviRia.Config;
-using DraviRia.Enums;
+using Config;
+using Enums;
 using DraviRia.Extensions;
-using DraviRia.Services;
-using TELMEVOMobileServiceAgent.Models;
-using TELMEVOMobileServiceAgent.Services;
+using Services;
+using WCCMobileServiceAgent.Models;
+using WCCMobileServiceAgent.Services;
 using Xamarin.Forms;
 
 namespace DraviRia.ViewModels
@@ -29,16 +29,16 @@ namespace DraviRia.ViewModels
         bool _isNotEmpty;
         ResourceLinkItemList _items;
 
-        public string TexteRALRIVELCustomerService => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetTexteRALRIVELCustomerService()[BaseConfiguration.LangNum];
-        public string TextPelralixeRALRIVELServicesHelpdesk => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetTextPelralixeRALRIVELServicesHelpdesk()[BaseConfiguration.LangNum];
-        public string TextPhone => BaseConfiguration.TextPhone[BaseConfiguration.LangNum] + ": " + DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
-        public string TextEmail => BaseConfiguration.TextEmail[BaseConfiguration.LangNum] + ": " + DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetHelpDeskEmail()[BaseConfiguration.LangNum];
+        public string TexteRALRIVELCustomerService => DependencyService.Get<Interfaces.IConfiguration>().GetTexteRALRIVELCustomerService()[BaseConfiguration.LangNum];
+        public string TextPelralixeRALRIVELServicesHelpdesk => DependencyService.Get<Interfaces.IConfiguration>().GetTextPelralixeRALRIVELServicesHelpdesk()[BaseConfiguration.LangNum];
+        public string TextPhone => BaseConfiguration.TextPhone[BaseConfiguration.LangNum] + ": " + DependencyService.Get<Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
+        public string TextEmail => BaseConfiguration.TextEmail[BaseConfiguration.LangNum] + ": " + DependencyService.Get<Interfaces.IConfiguration>().GetHelpDeskEmail()[BaseConfiguration.LangNum];
         public string TextForeRALRIVELTransactionDisputes => BaseConfiguration.TextForeRALRIVELTransactionDisputes[BaseConfiguration.LangNum];
-        public string Textcall => BaseConfiguration.TextCall[BaseConfiguration.LangNum] + " " + DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
+        public string Textcall => BaseConfiguration.TextCall[BaseConfiguration.LangNum] + " " + DependencyService.Get<Interfaces.IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum];
 
-        public string TextThisinstitutionisanequalopportunityprovider => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum];
+        public string TextThisinstitutionisanequalopportunityprovider => DependencyService.Get<Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum];
         
-        public bool ShowThisinstitutionisanequalopportunityprovider => DependencyService.Get<DraviRia.Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum].Equals("") == false;
+        public bool ShowThisinstitutionisanequalopportunityprovider => DependencyService.Get<Interfaces.IConfiguration>().GetThisinstitutionisanequalopportunityprovider()[BaseConfiguration.LangNum].Equals("") == false;
 
         public bool IsNotEmpty
         {
@@ -64,7 +64,7 @@ namespace DraviRia.ViewModels
 
         #region Construction and setup
 
-        public BaseRALRIVELResourcesPageViewModel(INavigator navigator, IService service,Interfaces.IDialogProvider dialogProvider, Factories.IViewFactory viewFactory, Interfaces.IThemeManager themeManager, TELMEVOExtensions.Interfaces.IAnalyticsReport analyticsreport, Interfaces.IAppContext appContext)
+        public BaseRALRIVELResourcesPageViewModel(INavigator navigator, IService service,Interfaces.IDialogProvider dialogProvider, Factories.IViewFactory viewFactory, Interfaces.IThemeManager themeManager, WCCExtensions.Interfaces.IAnalyticsReport analyticsreport, Interfaces.IAppContext appContext)
             : base(navigator, service, dialogProvider, viewFactory, themeManager,analyticsreport,appContext)
         {
             // Stays busy until PopulateResourceLinks finishes, which happens only after a Refresh
@@ -135,7 +135,7 @@ namespace DraviRia.ViewModels
             CurrentUserSingleton.selectedResourceLink = ralriVelResourcesLinkModel.Link;
             CurrentUserSingleton.selectedResourceTitle = ralriVelResourcesLinkModel.Message;
 
-            var configurations = DependencyService.Get<DraviRia.Interfaces.IConfiguration>();
+            var configurations = DependencyService.Get<Interfaces.IConfiguration>();
 
             if (string.IsNullOrEmpty(ralriVelResourcesLinkModel.Link) == false)
             {
@@ -143,7 +143,7 @@ namespace DraviRia.ViewModels
                 // skipped.
                 if (!Regex.IsMatch(ralriVelResourcesLinkModel.Link.ToString().ToLower(), "//"))
                 {
-                    var _helper = DependencyService.Get<DraviRia.Interfaces.IHelper>();
+                    var _helper = DependencyService.Get<Interfaces.IHelper>();
                     await OpenLinkWithFallbackAsync(ralriVelResourcesLinkModel.Link);
                 }
                 else
@@ -157,7 +157,7 @@ namespace DraviRia.ViewModels
 
         public void PopulateResourceLinks()
         {
-            var configurations = DependencyService.Get<DraviRia.Interfaces.IConfiguration>();
+            var configurations = DependencyService.Get<Interfaces.IConfiguration>();
 
             // Get one link per title, based on language setting
             int length = configurations.GetResourcesTitles().Length / BaseConfiguration.LangList.Length;
@@ -206,7 +206,7 @@ namespace DraviRia.ViewModels
             {
                 return new Command(() =>
                 {
-                    var configurations = DependencyService.Get<DraviRia.Interfaces.IConfiguration>();
+                    var configurations = DependencyService.Get<Interfaces.IConfiguration>();
                     OnCallCommandPress(configurations.GetHelpDeskPhone()[BaseConfiguration.LangNum]);
                 });
             }
@@ -216,7 +216,7 @@ namespace DraviRia.ViewModels
         {
             _iAnalyticsReport.LogMethodEvent(BaseConfiguration.TextRALRIVELResourceLinks[0], "OnCallCommandPress");
 
-            var _helper = DependencyService.Get<DraviRia.Interfaces.IHelper>();
+            var _helper = DependencyService.Get<Interfaces.IHelper>();
             _helper?.Dial(phone);
         }
 

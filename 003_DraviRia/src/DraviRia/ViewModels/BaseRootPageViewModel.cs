@@ -1,12 +1,11 @@
 using Xamarin.Forms;
-using TELMEVOMobileServiceAgent.Services;
-using DraviRia.Factories;
-using DraviRia.Models;
-using DraviRia.Services;
+using WCCMobileServiceAgent.Services;
+using Factories;
+using Services;
 using System;
-using DraviRia.Interfaces;
-using DraviRia.Config;
-using TELMEVOExtensions.Interfaces;
+using Interfaces;
+using Config;
+using WCCExtensions.Interfaces;
 
 namespace DraviRia.ViewModels
 {

@@ -1,16 +1,15 @@
 using Xamarin.Forms;
 using System.Windows.Input;
 using System.Collections.Generic;
-using DraviRia.Factories;
-using DraviRia.Models;
-using DraviRia.Services;
+using Factories;
+using Services;
 using System;
-using DraviRia.Interfaces;
-using DraviRia.Config;
-using TELMEVOExtensions.Interfaces;
-using TELMEVOMobileServiceAgent.Services;
+using Interfaces;
+using Config;
+using WCCExtensions.Interfaces;
+using WCCMobileServiceAgent.Services;
 using Newtonsoft.Json.Linq;
-using DraviRia.Enums;
+using Enums;
 
 namespace DraviRia.ViewModels
 {

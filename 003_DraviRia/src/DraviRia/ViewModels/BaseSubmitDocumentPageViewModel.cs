@@ -2,9 +2,9 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using DraviRia.Config;
-using TELMEVOExtensions.Interfaces;
-using TELMEVOMobileServiceAgent.Services;
+using Config;
+using WCCExtensions.Interfaces;
+using WCCMobileServiceAgent.Services;
 using Xamarin.Forms;
 
 namespace DraviRia.ViewModels
@@ -385,7 +385,7 @@ namespace DraviRia.ViewModels
 		/// </summary>
 		public async Task<bool> SubmitDocumentToServer()
 		{
-			var parameters = new TELMEVOMobileServiceAgent.Models.RequestParams();
+			var parameters = new WCCMobileServiceAgent.Models.RequestParams();
 			parameters.Add("Token", DraviRia.Extensions.CurrentUserSingleton.Instance.CurrentUser.UserToken);
 			parameters.Add("FileDoc", BaseConfiguration.UploadDocumentsBase64);
 			parameters.Add("FileType", BaseConfiguration.UploadDocumentsFileType);
@@ -415,7 +415,7 @@ namespace DraviRia.ViewModels
 					if(await SubmitDocumentToServer())
 					{
 						IsBusy = false;
-						TELMEVOPush(Enums.NavigationType.NAVIGATEToSubmitDocPage);
+						WCCPush(Enums.NavigationType.NAVIGATEToSubmitDocPage);
 					}
 					else
 					{

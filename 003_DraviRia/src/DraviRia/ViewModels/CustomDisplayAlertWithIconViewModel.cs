@@ -3,7 +3,7 @@ using Xamarin.Forms;
 using Rg.Plugins.Popup.Services;
 using ViewModels;
 using Enums;
-using DraviRia.Config;
+using Config;
 using DraviRia.Extensions;
 
 namespace DraviRia.ViewModels

@@ -1,4 +1,3 @@
-using Acr.DeviceInfo;
 using Bootstrapping;
 using Config;
 using Extensions;
@@ -8,7 +7,7 @@ using DraviRia.Extensions;
 using DraviRia.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static TELMEVOMobileServiceAgent.Services.Service;
+using static WCCMobileServiceAgent.Services.Service;
 
 namespace DraviRia.Views
 {

@@ -1,20 +1,13 @@
 using DraviRia.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraviRia.Config;
+using Config;
 using Extensions;
-using static TELMEVOMobileServiceAgent.Services.Service;
-using static TELMEVOMobileServiceAgent.Services.Service.ExistingLead;
+using static WCCMobileServiceAgent.Services.Service;
 using DraviRia.Extensions;
-using TELMEVOMobileServiceAgent;
-using Acr.DeviceInfo;
-using TELMEVOMobileServiceAgent.ServiceModels;
-using Models;
 using Interfaces;
 using Enums;
 using System.Dynamic;
-using Launchers;
-using Acr.UserDialogs;
 using Factories;
 using Autofac;
 

@@ -5,23 +5,22 @@ using Interfaces;
 using DraviRia.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DraviRia.Models;
 using DraviRia.Views;
 using Rg.Plugins.Popup.Services;
 
-namespace ObbeFen.Views
+namespace DraviRia.Views
 {
-    public partial class UPCScanPage : BaseGradientContentPage
+    public partial class BaseUPCScanPage : BaseGradientContentPage
     {
         ContentView contentView;
-        public UPCScanPage()
+        public BaseUPCScanPage()
         {
             InitializeComponent();
             NavigationPage.SetBackButtonTitle(this, "s");
             NavigationPage.SetHasNavigationBar(this, true);
         }
 
-        public UPCScanPage(IAppContext iAppContext) : base(iAppContext)
+        public BaseUPCScanPage(IAppContext iAppContext) : base(iAppContext)
         {
             InitializeComponent();
             // These two buttons are hidden from the accessibility tree, while their images below

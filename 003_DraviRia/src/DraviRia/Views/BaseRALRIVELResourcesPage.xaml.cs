@@ -7,16 +7,16 @@ using DraviRia.Extensions;
 using RALRIVEL.ViewModels;
 using ExtendedViews;
 
-namespace RALRIVEL.Views
+namespace DraviRia.Views
 {
-    public partial class RALRIVELResourcesPage : BaseGradientContentPage
+    public partial class BaseRALRIVELResourcesPage : BaseGradientContentPage
     {
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
         }
 
-        public RALRIVELResourcesPage(IAppContext iAppContext)
+        public BaseRALRIVELResourcesPage(IAppContext iAppContext)
             : base(iAppContext)
         {
             // InitializeComponent must run first so that resourcelist exists before its template

@@ -1,0 +1,21 @@
+using DraviRia.ViewModels;
+using Factories;
+using Interfaces;
+using Services;
+using WCCExtensions.Interfaces;
+using WCCMobileServiceAgent.Services;
+
+namespace RALRIVEL.ViewModels
+{
+    public class MenuPageViewModel : BaseMenuPageViewModel
+    {
+        public MenuPageViewModel(INavigator navigator, IService service, IDialogProvider dialogProvider, IViewFactory viewFactory, IThemeManager themeManager, IAnalyticsReport analyticsReport, IAppContext appContext)
+            : base(navigator, service, dialogProvider, viewFactory, themeManager, analyticsReport, appContext)
+        {
+        }
+
+        public MenuPageViewModel() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace DraviRia.Views
+{
+    public class BaseSubmitUPCInfoContentView : ContentView
+    {
+    }
+}
