@@ -1,8 +1,8 @@
 // Stand-in of the agency's web service, which is not available here. It answers every operation
 // the app's WCCMobileServiceAgent.Services.Service sends: POST /<operation> with a JSON object of
-// strings and the key of data.json in the "APIKey" header; the answer is a JSON array.
-// Failures: 401 {"Message":"SessionExpired"} for a missing, unknown or expired token, 401 for a
-// failed login, 4xx {"Message":...} for a refused request.
+// strings and the app's key in the "APIKey" header; the answer is a JSON array.
+// Failures: 401 {"Message":"SessionExpired"} for a missing, unknown or expired token,
+// 4xx {"Message":...} for a refused request; a failed login is an empty answer.
 // Every answer is computed from data.json (dates are offsets from today) and from what earlier
 // calls changed (tokens, passwords, sign-ups, cards, submitted UPCs, documents), kept in memory.
 // Start: dotnet run --project stubs/AgencyServer -- --urls http://127.0.0.1:5080 [--token-minutes N]
@@ -26,8 +26,8 @@ app.MapPost("/{operation}", async (string operation, HttpRequest request) =>
 {
     try
     {
-        if (request.Headers["APIKey"] != data.ApiKey)
-            throw new Failure(403, "Invalid API key");
+        if (string.IsNullOrEmpty(request.Headers["APIKey"]))
+            throw new Failure(403, "Missing API key");
         Dictionary<string, string> p;
         try { p = await JsonSerializer.DeserializeAsync<Dictionary<string, string>>(request.Body) ?? new(); }
         catch (JsonException) { throw new Failure(400, "Invalid request"); }
@@ -76,8 +76,8 @@ class Agency
                     string name = Get(p, "UserName");
                     var u = d.Participants.FirstOrDefault(x => x.Password != null && x.Password == Get(p, "Password")
                         && (string.Equals(x.UserName, name, StringComparison.OrdinalIgnoreCase) || x.EBTCardNumber == name));
-                    if (u == null) throw new Failure(401, "Invalid user name or password");
-                    return new[] { User(u, NewToken(u)) };
+                    // No participant matches: an empty answer, which the app shows as invalid credentials.
+                    return u == null ? new object[0] : new[] { User(u, NewToken(u)) };
                 }
             case "Signup":
                 {
@@ -307,7 +307,7 @@ class UpcSubmission { public string UPCCode, Description, Status, SubmittedDate,
 
 class Data
 {
-    public string ApiKey, OtpCode;
+    public string OtpCode;
     public int TokenMinutes;
     public List<Participant> Participants;
     public List<Benefit> Benefits;

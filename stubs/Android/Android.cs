@@ -203,7 +203,6 @@ namespace Android.Views
 
     public class DisplayCutout : Java.Lang.Object
     {
-        public int SafeInsetTop { get; set; }
     }
 
     public class Window : Java.Lang.Object

@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.Android (Xamarin.Forms 5 for MonoAndroid): FormsAppCompatActivity,
 // Forms.Init / Forms.Context, PlatformEffect and the renderer bases. Forms.Init installs the headless platform.
 using System;
-using System.Reflection;
 using Android.Content;
 using Android.OS;
 
@@ -12,13 +11,10 @@ namespace Xamarin.Forms
         [Obsolete("Context is obsolete as of version 2.5. Please use a local context instead.")]
         public static Context Context { get; private set; }
 
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(Context activity, Bundle bundle)
         {
             Context = activity;
             Platform.Android.HeadlessPlatform.Init(activity);
-            IsInitialized = true;
         }
     }
 }
@@ -39,7 +35,7 @@ namespace Xamarin.Forms.Platform.Android
             if (application == null)
                 throw new ArgumentNullException(nameof(application));
             // Android calls OnStart after OnCreate returns; Forms then starts the application.
-            HeadlessPlatform.Post(() => typeof(Application).GetMethod("SendStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(application, null));
+            HeadlessPlatform.Post(application.SendStart);
         }
 
         /// <summary>The top modal page, else the main page, handles back; a modal page that does not is popped; otherwise the activity finishes.</summary>

@@ -348,6 +348,9 @@ namespace Xamarin.Forms.Platform.Android
 
         public Assembly[] GetAssemblies()
         {
+            // Android loads the app's assemblies at start; here they are loaded when Forms first looks for them.
+            foreach (var name in HeadlessPlatform.Activity.GetType().Assembly.GetReferencedAssemblies())
+                Assembly.Load(name);
             return AppDomain.CurrentDomain.GetAssemblies();
         }
 

@@ -9,7 +9,7 @@ using Xamarin.Forms;
 namespace RALRIVEL.Config
 {
     /// <summary>
-    /// The app's settings: values kept in Application.Properties, and the environment rows,
+    /// The app's settings: values kept in the device's storage, and the environment rows,
     /// resource links and help-desk texts of the settings file shipped in the assembly.
     /// State is static, because both Autofac and the DependencyService hand out instances.
     /// </summary>
@@ -20,7 +20,7 @@ namespace RALRIVEL.Config
         static string _applicationBaseURL;
         static string _webServiceAPIKey;
         static string _appVersion;
-        static bool _isShowingWhatsNEW;
+        static bool _isShowingWhatsNEW = true;
         static DateTime _lastCheckedApplicationVersionDate;
         static string _minimumSupportedAppVersion;
         static string _latestSupportedAppVersion;
@@ -28,14 +28,16 @@ namespace RALRIVEL.Config
         static bool _enableAppReview;
         static bool _disableUPCScanAnimation;
 
+        // Kept in the device's storage, because MainActivity reads and writes them before the
+        // Forms application exists.
         static string Property(string key)
         {
-            return Application.Current != null && Application.Current.Properties.TryGetValue(key, out object value) ? value as string : null;
+            return Xamarin.Essentials.SecureStorage.GetAsync(key).Result;
         }
 
         static void SetProperty(string key, string value)
         {
-            Application.Current.Properties[key] = value;
+            Xamarin.Essentials.SecureStorage.SetAsync(key, value).Wait();
         }
 
         static string[] Texts(string name) => settings[name].ToObject<string[]>();
@@ -68,7 +70,7 @@ namespace RALRIVEL.Config
         public bool EnableAppVersionUpdate { get => _enableAppVersionUpdate; set => _enableAppVersionUpdate = value; }
         public bool EnableAppReview { get => _enableAppReview; set => _enableAppReview = value; }
         public string iTunesAppStoreURL => "itms-apps://itunes.apple.com/app/id0000000000";
-        public string GooglePlayStoreURL => "market://details?id=com.ralrivel.app";
+        public string GooglePlayStoreURL => "market://details?id=com.sigma.ralrivel";
         public bool DisableAppointmentsWhatToBringInfo => false;
         public bool EnableAppointmentMethod => true;
         public bool EnableAppointmentCellAdjust => false;

@@ -127,9 +127,8 @@ namespace Config
                     if (propertyName.StartsWith("User", StringComparison.OrdinalIgnoreCase))
                         tempAccount.Properties[propertyName] = null;
                 }
-                // The cleared copy is assigned locally but never passed to SaveAsync, so nothing
-                // here writes the change back to storage.
                 account = tempAccount;
+                await SecureStorageAccountStore.SaveAsync(account, applicationName);
             }
         }
         #endregion

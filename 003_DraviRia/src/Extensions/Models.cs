@@ -40,5 +40,7 @@ namespace Extensions
 
     public class ResourceLinksModel
     {
+        public string Title { get; set; }
+        public string Link { get; set; }
     }
 }

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
-namespace BELRONEX.Droid {
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+namespace RALRIVEL.Droid {
 	public partial class Resource {
 		
 		public class Animation {

@@ -1,6 +1,6 @@
 [assembly: global::Android.Runtime.ResourceDesignerAttribute("BELRONEX.Droid.Resource", IsApplication=true)]
 
-namespace BELRONEX.Droid
+namespace RALRIVEL.Droid
 {
 	
 	

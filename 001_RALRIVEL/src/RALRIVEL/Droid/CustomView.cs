@@ -1,7 +1,5 @@
 using Android.Content;
 using Android.Graphics;
-using Android.Text;
-using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 using Android.Graphics.Drawables;
@@ -10,7 +8,6 @@ using Android.App;
 using WCCExtensions;
 using WCCNativeDroid.Renderers;
 using Rg.Plugins.Popup;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
 
 namespace RALRIVEL.Droid

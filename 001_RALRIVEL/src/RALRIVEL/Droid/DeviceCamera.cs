@@ -12,6 +12,8 @@ using RALRIVEL;
 
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(RALRIVEL.Droid.DeviceCamera))]
+
 namespace RALRIVEL.Droid
 
 {

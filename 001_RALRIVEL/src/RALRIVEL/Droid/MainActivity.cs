@@ -17,14 +17,12 @@ using Plugin.FirebasePushNotification;
 using Plugin.Permissions;
 using Application = Xamarin.Forms.Application;
 using Xamarin.Forms;
-using Xamarin.Forms.Maps.Android;
 using Rg.Plugins.Popup;
 using ZXing.Mobile;
 using Flurry.Analytics.Portable;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 using DraviRia.Extensions;
-using DraviRia.Models;
 
 namespace RALRIVEL.Droid
 {
@@ -60,19 +58,19 @@ namespace RALRIVEL.Droid
             TabLayoutResource = Resource.Layout.Tabbar;
             ToolbarResource = Resource.Layout.Toolbar;
 
-            Config.BaseConfiguration.Content_Base = "file:///android_asset/" + "Content/";
+            global::Config.BaseConfiguration.Content_Base = "file:///android_asset/" + "Content/";
 
-            Config.BaseConfiguration.DevLang = Resources.Configuration.Locale.ToString();
+            global::Config.BaseConfiguration.DevLang = Resources.Configuration.Locale.ToString();
 
             // Logo height is in density-independent units. Example: 1920 px at density 3 gives 640
             // × 0.25 = 160. 800 px at density 1.5 gives 533 × 0.12 = 64.
             if (Resources.DisplayMetrics.HeightPixels >= 1024)
-                Config.BaseConfiguration.LogoImageHeight = (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density * 0.25);
+                global::Config.BaseConfiguration.LogoImageHeight = (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density * 0.25);
             else
-                Config.BaseConfiguration.LogoImageHeight = (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density * 0.12);
+                global::Config.BaseConfiguration.LogoImageHeight = (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density * 0.12);
 
-            Config.BaseConfiguration.DeviceHeight = (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density);
-            Config.BaseConfiguration.DeviceWidth = (int)(Resources.DisplayMetrics.WidthPixels / Resources.DisplayMetrics.Density);
+            global::Config.BaseConfiguration.DeviceHeight = (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density);
+            global::Config.BaseConfiguration.DeviceWidth = (int)(Resources.DisplayMetrics.WidthPixels / Resources.DisplayMetrics.Density);
 
             base.OnCreate(savedInstanceState);
             activity = this;
@@ -130,8 +128,8 @@ namespace RALRIVEL.Droid
             appconfig.AppVersion = ApplicationContext.PackageManager.GetPackageInfo(ApplicationContext.PackageName, 0).VersionName;
             var teststring = appconfig.ApplicationName.Replace(" ", string.Empty);
             appconfig.WebServiceAPIKey = GenerateString(encryptionKey + teststring);
-            Config.BaseConfiguration.WebServiceAPIPassPhrase = GenerateString(teststring + encryptionKey);
-            Config.BaseConfiguration.WebServiceAPISaltValue = GenerateString(teststring);
+            global::Config.BaseConfiguration.WebServiceAPIPassPhrase = GenerateString(teststring + encryptionKey);
+            global::Config.BaseConfiguration.WebServiceAPISaltValue = GenerateString(teststring);
 
             // Saved after the check, so the next launch compares against this install.
             appconfig.CurrentAppVersion = pi.VersionName;

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace ZENVOTRO.Droid {
+namespace RALRIVEL.Droid {
 	
 	
 	/// <summary>

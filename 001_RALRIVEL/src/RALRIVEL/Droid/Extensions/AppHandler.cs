@@ -3,7 +3,6 @@ using WCCExtensions;
 using WCCNativeDroid.Extensions;
 using WCCExtensions.Interfaces;
 using Xamarin.Forms;
-using static Android.Provider.Settings;
 using Android.App;
 using Android;
 using Android.Content.PM;
@@ -13,6 +12,8 @@ using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using Android.Widget;
 using System.Threading.Tasks;
+
+[assembly: Dependency(typeof(RALRIVEL.Droid.Extensions.AppHandler))]
 
 namespace RALRIVEL.Droid.Extensions
 {

@@ -1,6 +1,8 @@
 using WCCNativeDroid.Extensions;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(RALRIVEL.Droid.Extensions.Encrypt))]
+
 namespace RALRIVEL.Droid.Extensions
 {
     /// <summary>

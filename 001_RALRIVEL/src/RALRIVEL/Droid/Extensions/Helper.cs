@@ -5,10 +5,9 @@ using System.Threading.Tasks;
 using WCCNativeDroid.Extensions;
 using Java.IO;
 using Xamarin.Forms;
-using Android.Webkit;
-using Android.Text;
 using Android.Views;
-using Android.Text.Style;
+
+[assembly: Dependency(typeof(RALRIVEL.Droid.Extensions.Helper))]
 
 namespace RALRIVEL.Droid.Extensions
 {

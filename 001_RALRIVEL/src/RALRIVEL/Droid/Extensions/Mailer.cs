@@ -4,6 +4,8 @@ using WCCExtensions.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Dependency(typeof(RALRIVEL.Droid.Extensions.Mailer))]
+
 namespace RALRIVEL.Droid.Extensions
 {
 

@@ -2,8 +2,9 @@ using Android.Content;
 using Android.Net;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using AlertDialog = global::Android.App.AlertDialog;
 using WCCNativeDroid.Extensions;
+
+[assembly: Dependency(typeof(RALRIVEL.Droid.Extensions.Reachability))]
 
 namespace RALRIVEL.Droid.Extensions
 {

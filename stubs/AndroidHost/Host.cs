@@ -1,0 +1,243 @@
+// The host example: does Android's part and no more. It creates MainActivity, runs its OnCreate,
+// prints the screen as text and carries out typed commands (see Help).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Android.Content;
+using DraviRia;
+using Plugin.FilePicker;
+using Plugin.Media;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using ZXing.Net.Mobile.Forms;
+
+namespace AndroidHost
+{
+    public class Host
+    {
+        public const string Help = "commands: show | type <placeholder>=<text> | tap <text> | select <picker>=<item> | menu | answer <button> | back | intent [key=value ...] | scan <code> | pick <file> | photo <file> | log | quit";
+
+        int logged;
+
+        public RALRIVEL.Droid.MainActivity Activity { get; private set; }
+        public TimeSpan Wait { get; set; } = TimeSpan.FromSeconds(30);
+
+        public string Start()
+        {
+            Activity = new RALRIVEL.Droid.MainActivity();
+            Activity.PerformCreate(null);
+            return Settle();
+        }
+
+        /// <summary>Runs one command, lets the app finish what it does, and returns the screen.</summary>
+        public string Run(string line)
+        {
+            var words = line.Trim().Split(new[] { ' ' }, 2);
+            string verb = words[0], arg = words.Length > 1 ? words[1].Trim() : "";
+            string error = null;
+            switch (verb)
+            {
+                case "show": break;
+                case "type": error = Type(arg); break;
+                case "tap": error = Tap(arg) ? null : "nothing to tap: " + arg; break;
+                case "select": error = Select(arg); break;
+                case "menu":
+                    if (Application.Current.MainPage is BaseRootPage root) root.OnToggleMenu(); else error = "no menu";
+                    break;
+                case "answer": error = HeadlessPlatform.Answer(arg) ? null : "no such button: " + arg; break;
+                case "back": Activity.OnBackPressed(); break;
+                case "intent":
+                    var intent = new Intent();
+                    foreach (var pair in arg.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                        intent.PutExtra(pair.Split('=')[0], pair.Contains('=') ? pair.Substring(pair.IndexOf('=') + 1) : "");
+                    if (intent.Extras == null)
+                        intent.PutExtra("pushAction", "");
+                    Activity.PerformNewIntent(intent);
+                    break;
+                case "scan": error = ZXingScannerView.Current?.Scan(arg) == true ? null : "the scanner is not scanning"; break;
+                case "pick": CrossFilePicker.FileToPick = arg; break;
+                case "photo": CrossMedia.PhotoFile = arg; break;
+                case "log": return string.Join(Environment.NewLine, Android.Stub.Recorded.Events.Concat(Plugins.PluginLog.Entries));
+                default: error = Help; break;
+            }
+            var screen = Settle();
+            return error == null ? screen : "! " + error + Environment.NewLine + screen;
+        }
+
+        string Settle()
+        {
+            if (!HeadlessPlatform.RunUntilIdle(Wait))
+                return "! still busy" + Environment.NewLine + Screen();
+            return Screen();
+        }
+
+        IEnumerable<Element> Visible(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                yield break;
+            yield return element;
+            var children = element is ListView ? Enumerable.Empty<Element>() : ((IElementController)element).LogicalChildren;
+            foreach (var child in children.Where(c => !(c is Page)))
+                foreach (var inner in Visible(child))
+                    yield return inner;
+        }
+
+        Page Shown => PopupNavigation.Instance.PopupStack.LastOrDefault() ?? (MenuOpen ? ((BaseRootPage)Application.Current.MainPage).Master : HeadlessPlatform.CurrentPage);
+
+        bool MenuOpen => Application.Current?.MainPage is BaseRootPage root && root.IsPresented;
+
+        /// <summary>The screen as text: title, labels, entries, buttons, list rows, the open menu, alert or popup.</summary>
+        public string Screen()
+        {
+            var text = new StringBuilder();
+            var page = Shown;
+            text.AppendLine("== " + (page?.Title ?? "") + (MenuOpen ? " (menu)" : "") + " ==");
+            if (page != null)
+                foreach (var element in Visible(page))
+                    Describe(element, text);
+            foreach (var dialog in HeadlessPlatform.Dialogs)
+            {
+                if (dialog is AlertArguments alert)
+                    text.AppendLine($"[alert] {alert.Title}: {alert.Message} [{alert.Accept}] [{alert.Cancel}]".Replace(" []", ""));
+                else if (dialog is ActionSheetArguments sheet)
+                    text.AppendLine($"[choose] {sheet.Title}: " + string.Join(" ", sheet.Buttons.Select(b => "[" + b + "]")) + $" [{sheet.Cancel}]");
+            }
+            var events = Android.Stub.Recorded.Events.Concat(Plugins.PluginLog.Entries).ToList();
+            foreach (var entry in events.Skip(logged))
+                text.AppendLine("[device] " + entry);
+            logged = events.Count;
+            return text.ToString();
+        }
+
+        void Describe(Element element, StringBuilder text)
+        {
+            switch (element)
+            {
+                case Label label when !string.IsNullOrEmpty(label.Text):
+                    text.AppendLine(label.Text.Trim());
+                    break;
+                case Entry entry:
+                    text.AppendLine($"[{entry.Placeholder}: {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}]");
+                    break;
+                case Editor editor:
+                    text.AppendLine($"[{editor.Placeholder}: {editor.Text}]");
+                    break;
+                case Button button:
+                    text.AppendLine($"<{button.Text}>" + (button.IsEnabled ? "" : " (off)"));
+                    break;
+                case Picker picker:
+                    text.AppendLine($"{{{picker.Title}: {picker.SelectedItem}}}");
+                    break;
+                case ListView list:
+                    foreach (var row in Rows(list))
+                        text.AppendLine("- " + row.Item1);
+                    break;
+                case Xamarin.Forms.Maps.Map map:
+                    foreach (var pin in map.Pins)
+                        text.AppendLine($"(pin) {pin.Label} {pin.Address}");
+                    break;
+            }
+        }
+
+        /// <summary>Each row of a list as the user reads it, with its group and index.</summary>
+        IEnumerable<(string, int, int)> Rows(ListView list)
+        {
+            if (list.ItemsSource == null)
+                yield break;
+            var groups = list.IsGroupingEnabled ? list.ItemsSource.Cast<object>().ToList() : new List<object> { list.ItemsSource };
+            for (int g = 0; g < groups.Count; g++)
+            {
+                if (list.IsGroupingEnabled && list.GroupDisplayBinding != null)
+                    yield return ("# " + Read(list, groups[g], true), g, -1);
+                int i = 0;
+                foreach (var item in (IEnumerable)groups[g])
+                    yield return (Read(list, item, false), list.IsGroupingEnabled ? g : -1, i++);
+            }
+        }
+
+        string Read(ListView list, object item, bool header)
+        {
+            var template = header ? list.GroupHeaderTemplate : list.ItemTemplate;
+            if (template is DataTemplateSelector selector)
+                template = selector.SelectTemplate(item, list);
+            if (template == null)
+                return header ? item.ToString() : item?.ToString();
+            var cell = (Cell)template.CreateContent();
+            cell.BindingContext = item;
+            switch (cell)
+            {
+                case TextCell textCell:
+                    return string.Join(" | ", new[] { textCell.Text, textCell.Detail }.Where(s => !string.IsNullOrEmpty(s)));
+                case ViewCell viewCell:
+                    var lines = new StringBuilder();
+                    foreach (var element in Visible(viewCell.View))
+                        Describe(element, lines);
+                    return string.Join(" | ", lines.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+            }
+            return item.ToString();
+        }
+
+        string Type(string arg)
+        {
+            int at = arg.IndexOf('=');
+            if (at < 0)
+                return "type <placeholder>=<text>";
+            string field = arg.Substring(0, at), value = arg.Substring(at + 1);
+            var input = Visible(Shown).OfType<InputView>().FirstOrDefault(v => (v as Entry)?.Placeholder == field || (v as Editor)?.Placeholder == field);
+            if (input == null)
+                return "no such field: " + field;
+            input.Text = value;
+            return null;
+        }
+
+        string Select(string arg)
+        {
+            int at = arg.IndexOf('=');
+            var picker = Visible(Shown).OfType<Picker>().FirstOrDefault(p => at > 0 && p.Title == arg.Substring(0, at));
+            if (picker == null)
+                return "no such picker: " + arg;
+            var items = picker.ItemsSource?.Cast<object>().Select(i => i.ToString()).ToList() ?? picker.Items.ToList();
+            int index = items.IndexOf(arg.Substring(at + 1));
+            if (index < 0)
+                return "no such item: " + arg.Substring(at + 1);
+            picker.SelectedIndex = index;
+            return null;
+        }
+
+        bool Tap(string target)
+        {
+            foreach (var element in Visible(Shown))
+            {
+                if (element is Button button && button.Text == target && button.IsEnabled)
+                {
+                    ((IButtonController)button).SendClicked();
+                    return true;
+                }
+                if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
+                    && Visible(view).OfType<Label>().Any(l => l.Text?.Trim() == target))
+                {
+                    view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view);
+                    return true;
+                }
+                if (element is ListView list)
+                {
+                    foreach (var (text, group, index) in Rows(list))
+                    {
+                        if (index < 0 || !(text == target || text.StartsWith(target + " |")))
+                            continue;
+                        if (group < 0)
+                            list.NotifyRowTapped(index, null);
+                        else
+                            list.NotifyRowTapped(group, index, null);
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+    }
+}
