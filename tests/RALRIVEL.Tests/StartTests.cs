@@ -1,0 +1,20 @@
+using Xunit;
+
+namespace RALRIVEL.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainActivityShowsTheLoginPageInTheThemedNavigationPage()
+        {
+            using var agency = new Agency();
+            var screen = App.Start(agency.Url).Screen();
+
+            Assert.StartsWith("== Log in ==", screen);
+            Assert.Contains("[User ID: ]", screen);
+            var navigation = (Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage;
+            Assert.IsType<RALRIVEL.Views.LoginPage>(navigation.CurrentPage);
+            Assert.Equal(Xamarin.Forms.Color.FromHex("#00539B"), navigation.BarBackgroundColor);
+        }
+    }
+}
