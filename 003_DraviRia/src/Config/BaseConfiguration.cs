@@ -7,7 +7,7 @@ namespace Config
     /// <summary>
     /// App-wide settings and texts. Each text is { English, Spanish }, indexed by LangNum.
     /// </summary>
-    public static class BaseConfiguration
+    public static partial class BaseConfiguration
     {
         public enum Envi { BETA, QA, PROD }
 
