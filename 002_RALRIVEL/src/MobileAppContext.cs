@@ -7,7 +7,7 @@ namespace RALRIVEL
 {
     /// <summary>
     /// The app's shared state. The login flag is kept in Application.Properties["isLoggedIn"] as
-    /// "1" or "0", where MainActivity reads it; changing it rebases the app to the root page or
+    /// "1" or "0", where MainActivity reads it; setting it rebases the app to the root page or
     /// back to the login page.
     /// </summary>
     public class MobileAppContext : BaseAppContext
@@ -21,10 +21,8 @@ namespace RALRIVEL
             get { return Application.Current.Properties.TryGetValue("isLoggedIn", out object value) && (string)value == "1"; }
             set
             {
-                bool changed = value != IsLoggedIn;
                 Application.Current.Properties["isLoggedIn"] = value ? "1" : "0";
-                if (changed)
-                    DependencyService.Get<IBootStrapper>().RebaseApplication(value, false);
+                DependencyService.Get<IBootStrapper>().RebaseApplication(value, false);
             }
         }
     }

@@ -108,9 +108,6 @@ class Agency
                 return Params(Get(p, "ParamName"), "MobileAppVersion");
             case "GetFilterParams":
                 return d.FilterParams.Select(f => new { SParamName = f.Key, SParamValue = Text(f.Value, lang) }).ToArray<object>();
-            case "GetBroadcastMsgs":
-                return d.Messages.Where(m => m.StartDay <= 0 && m.EndDay >= 0)
-                    .Select(m => new { m.MessageId, Title = Text(m.Title, lang), Message = Text(m.Message, lang), MessageDate = Date(Today.AddDays(m.StartDay)) }).ToArray<object>();
             case "GetResourceLinks":
                 return d.ResourceGroups.Select(g => new
                 {
@@ -147,6 +144,9 @@ class Agency
                         BenefitEndDate = Date(m.AddMonths(1).AddDays(-1)),
                         FutureDateFormatted = Date(m) + " - " + Date(m.AddMonths(1).AddDays(-1))
                     }).ToArray<object>();
+            case "GetBroadcastMsgs":
+                return d.Messages.Where(m => m.EBTCardNumber == s.ActiveCard && m.StartDay <= 0 && m.EndDay >= 0)
+                    .Select(m => new { m.MessageId, Title = Text(m.Title, lang), Message = Text(m.Message, lang), MessageDate = Date(Today.AddDays(m.StartDay)) }).ToArray<object>();
             case "GetNextAppointment":
             case "GetNextAppointmentInfo":
                 {
@@ -322,7 +322,7 @@ class Data
 class Participant { public string EBTCardNumber, UserName, Password, FirstName, LastName, Email, UserLoginType; }
 class Benefit { public string EBTCardNumber, CategoryCode, SubCategoryCode, CategoryDescription, FoodDescription, FoodPackageSize, UnitOfMeasure, IconImage; public int MonthOffset, Quantity, Redeemed; }
 class Appointment { public string EBTCardNumber, ClientName, Clinic, ClinicAddress, ClinicAddress2, ClinicPhoneNumber, Time, AppointmentMethod, DocsToBring; public int Day; }
-class BroadcastMessage { public string MessageId; public int StartDay, EndDay; public Dictionary<string, string> Title, Message; }
+class BroadcastMessage { public string MessageId, EBTCardNumber; public int StartDay, EndDay; public Dictionary<string, string> Title, Message; }
 class Product { public string UPCCode, Description, CategoryCode, SubCategoryCode, CategoryDescription, IconImage; }
 class ResourceGroup { public int SortOrder; public Dictionary<string, string> Description; public List<ResourceLink> ResourceLinks; }
 class ResourceLink { public Dictionary<string, string> Title; public string Link; }

@@ -73,10 +73,19 @@ namespace RALRIVEL.Tests
             typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             foreach (var type in new[] { typeof(RALRIVEL.Bootstrapper), typeof(DraviRia.BaseBootstrapper), typeof(RALRIVEL.MobileAppContext), typeof(DraviRia.BaseAppContext) })
                 foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!field.IsInitOnly && !field.IsLiteral)
-                        field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            typeof(DraviRia.Extensions.CurrentUserSingleton).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            Set(typeof(DraviRia.Extensions.CurrentUserSingleton), "instance", null);
             DraviRia.Extensions.CurrentUserSingleton.DefaultNavigationAfterLogin = Enums.MenuType.HOME;
+            Set(typeof(RALRIVEL.Config.Configuration), "_isShowingWhatsNEW", true);
+            Set(typeof(RALRIVEL.Config.Configuration), "_lastCheckedApplicationVersionDate", DateTime.MinValue);
+            global::Config.BaseConfiguration._langNum = -1;
+            global::Config.BaseConfiguration.EffDateCode = "0";
+            global::Config.BaseConfiguration.Current_Environment = global::Config.BaseConfiguration._default_Environment;
+        }
+
+        static void Set(Type type, string field, object value)
+        {
+            type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
         }
 
         public static string LogIn(this Host host, string user = "mlopez", string password = "Benefits2024")

@@ -69,8 +69,8 @@ namespace RALRIVEL.Config
         public string WebServiceLatestSupportedAppVersion { get => _latestSupportedAppVersion; set => _latestSupportedAppVersion = value; }
         public bool EnableAppVersionUpdate { get => _enableAppVersionUpdate; set => _enableAppVersionUpdate = value; }
         public bool EnableAppReview { get => _enableAppReview; set => _enableAppReview = value; }
-        public string iTunesAppStoreURL => "itms-apps://itunes.apple.com/app/id0000000000";
-        public string GooglePlayStoreURL => "market://details?id=com.sigma.ralrivel";
+        public string iTunesAppStoreURL => "https://apps.apple.com/app/id0000000000";
+        public string GooglePlayStoreURL => "https://play.google.com/store/apps/details?id=com.sigma.ralrivel";
         public bool DisableAppointmentsWhatToBringInfo => false;
         public bool EnableAppointmentMethod => true;
         public bool EnableAppointmentCellAdjust => false;

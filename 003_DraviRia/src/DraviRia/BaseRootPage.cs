@@ -235,6 +235,13 @@ namespace DraviRia
                     navigationPage.BackgroundColor = backgroundColor;
                     Detail = navigationPage;
                 }
+                else if (menuType == MenuType.UPCCamera)
+                {
+                    var page = _viewFactory.Resolve<BaseCustomUPCOverlayPageViewModel>();
+                    var navigationPage = new NavigationPage(page){ BarBackgroundColor = backgroundColor, BarTextColor = textColor };
+                    navigationPage.BackgroundColor = backgroundColor;
+                    Detail = navigationPage;
+                }
                 else if (menuType == MenuType.WICRESOURCES)
                 {
                     var page = _viewFactory.Resolve<BaseRALRIVELResourcesPageViewModel>();

@@ -39,12 +39,14 @@ namespace DraviRia.ViewModels
             Greeting = FirstName + " " + LastName;
         }
 
-        public override void refresh()
+        public override async void refresh()
         {
             Title = BaseConfiguration.TextHome[BaseConfiguration.LangNum];
             base.refresh();
             CustomGreeting(CurrentUserSingleton.Instance.CurrentUser?.FirstName, CurrentUserSingleton.Instance.CurrentUser?.LastName);
             GetProfileInfo();
+            if (ApplicationVerionValidator.isVersionCheck())
+                await VersionRefreshAsync();
         }
     }
 }
