@@ -11,6 +11,9 @@ namespace RALRIVEL
     {
         public MobileApp()
         {
+            // The language Settings saved; -1 is the device language.
+            if (Properties.TryGetValue("login.langnum", out object langNum))
+                global::Config.BaseConfiguration.LangNum = (int)langNum;
             new Bootstrapper(this).Run();
         }
     }

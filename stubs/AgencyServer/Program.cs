@@ -39,6 +39,8 @@ app.MapPost("/{operation}", async (string operation, HttpRequest request) =>
         return Results.Json(new { f.Message }, json, statusCode: f.Status);
     }
 });
+// Not part of the app's protocol: the documents received so far, to check uploads.
+app.MapGet("/documents", () => { lock (agency) return Results.Json(agency.Documents, json); });
 app.Run();
 
 class Failure : Exception
@@ -59,6 +61,8 @@ class Agency
     readonly List<object> documents = new(), feedback = new();
 
     public Agency(Data data, int minutes) { d = data; tokenMinutes = minutes; }
+
+    public object[] Documents => documents.ToArray();
 
     static DateTime Today => DateTime.Today;
     static string Date(DateTime t) => t.ToString("MM/dd/yyyy", Inv);
@@ -164,13 +168,15 @@ class Agency
                         }).ToArray<object>();
                 }
             case "ChangePassword":
-                if (s.User.Password != Get(p, "OldPassword")) throw new Failure(400, "The current password is not correct");
+                // A wrong current password is an empty answer, like a failed login.
+                if (s.User.Password != Get(p, "OldPassword")) return new object[0];
                 s.User.Password = CheckPassword(Get(p, "NewPassword"));
                 return new[] { User(s.User, s.Token) };
             case "UPCSubmit":
                 {
                     string upc = Get(p, "UPCCode");
-                    if (upc == null || !upc.All(char.IsDigit)) throw new Failure(400, "The UPC is not valid");
+                    // A refused submission (no valid code or no description) is an empty answer.
+                    if (upc == null || !upc.All(char.IsDigit) || Get(p, "Description") == null) return new object[0];
                     var sub = new UpcSubmission { UPCCode = upc, Description = Get(p, "Description"), Status = "Submitted", SubmittedDate = Date(Today), EBTCardNumber = s.ActiveCard };
                     upcs.Add(sub);
                     return new object[] { sub };
@@ -183,7 +189,7 @@ class Agency
                     try { bytes = Convert.FromBase64String(Get(p, "FileDoc") ?? ""); }
                     catch (FormatException) { bytes = new byte[0]; }
                     if (bytes.Length == 0) throw new Failure(400, "The document is empty or not valid");
-                    documents.Add(new { s.ActiveCard, FileType = Get(p, "FileType"), Note = Get(p, "Note"), bytes.Length, Date = Date(Today) });
+                    documents.Add(new { s.ActiveCard, FileType = Get(p, "FileType"), Note = Get(p, "Note"), FileDoc = Get(p, "FileDoc"), Date = Date(Today) });
                     return Ok("Success", $"Document {documents.Count} received ({bytes.Length} bytes)");
                 }
             case "SubmitFeedback":

@@ -21,7 +21,7 @@ namespace AndroidHost
     {
         public const string Help = "commands: show | type <placeholder>=<text> | tap <text> | select <picker>=<item> | menu | answer <button> | back | intent [key=value ...] | scan <code> | pick <file> | photo <file> | log | quit";
 
-        int logged;
+        int logged, pluginsLogged;
 
         public RALRIVEL.Droid.MainActivity Activity { get; private set; }
         public TimeSpan Wait { get; set; } = TimeSpan.FromSeconds(30);
@@ -106,10 +106,10 @@ namespace AndroidHost
                 else if (dialog is ActionSheetArguments sheet)
                     text.AppendLine($"[choose] {sheet.Title}: " + string.Join(" ", sheet.Buttons.Select(b => "[" + b + "]")) + $" [{sheet.Cancel}]");
             }
-            var events = Android.Stub.Recorded.Events.Concat(Plugins.PluginLog.Entries).ToList();
-            foreach (var entry in events.Skip(logged))
+            foreach (var entry in Android.Stub.Recorded.Events.Skip(logged).Concat(Plugins.PluginLog.Entries.Skip(pluginsLogged)))
                 text.AppendLine("[device] " + entry);
-            logged = events.Count;
+            logged = Android.Stub.Recorded.Events.Count;
+            pluginsLogged = Plugins.PluginLog.Entries.Count;
             return text.ToString();
         }
 

@@ -49,6 +49,10 @@ namespace RALRIVEL.ViewModels
             {
                 await _navigation.PushAsync<RegisterPageViewModel>(null);
             }
+            else if (type.Value == NavigationType.CUSTOMZXINGUPCSCANNAVIGATION.Value)
+            {
+                await _navigation.PushAsync<CustomUPCOverlayPageViewModel>(null);
+            }
             IsBusy = false;
         }
     }

@@ -599,7 +599,7 @@ namespace RALRIVEL.ViewModels
                 OnPropertyChanged("NotIsBusy");
             }
         }
-        public virtual bool NotIsBusy
+        public override bool NotIsBusy
         {
             get { return IsFutureBenefitsBusy || IsFutureBenefitMonthsBusy || IsCurrentMonthsBusy ? false : true; }
         }
@@ -1152,7 +1152,7 @@ namespace RALRIVEL.ViewModels
                 return;
             Title = BaseConfiguration.TextBenefits[BaseConfiguration.LangNum];
             OnPropertyChanged("TextUPCScan");
-            OnPropertyChanged("TextFutureBenefits");
+            OnPropertyChanged("TextFuture");
             OnPropertyChanged("UPCScanButtonWidth");
             OnPropertyChanged("TextCurrentButton");
             OnPropertyChanged("TextFuture");
@@ -1309,10 +1309,7 @@ namespace RALRIVEL.ViewModels
                         // method and the app can crash.
                         CurrentUserSingleton.Instance.CurrentUser.selectedCurrentBenefitDate = new DateTime(int.Parse(entry.IssueYear), int.Parse(entry.IssueMonth), 1);
                         CurrentBenefitsDate = CurrentUserSingleton.Instance.CurrentUser.selectedCurrentBenefitDate;
-                        // This formats the month with the device culture. The other branches use
-                        // BaseConfiguration.MonthName with LangNum, so the month name can come out
-                        // in a different language depending on the path taken.
-                        CurrentMonth = CurrentBenefitsDate.Value.ToString("MMMM");
+                        CurrentMonth = BaseConfiguration.MonthName[CurrentBenefitsDate.Value.Month, BaseConfiguration.LangNum];
                         CurrentYear = $"{CurrentBenefitsDate.Value.Year}";
                     }
                 }
@@ -1627,10 +1624,8 @@ namespace RALRIVEL.ViewModels
                 if (CurrentUserSingleton.Instance.CurrentUser.isFutureDateSelect)
                 {
                     CurrentUserSingleton.Instance.CurrentUser.isFutureDateSelect = false;
-                    // FutureDate1Active was set to true at 1472, so this test always picks the
-                    // first period. The else branch, which indexes [1], is never reached from
-                    // here.
-                    if (FutureDate1Active)
+                    // Reopens the second period when it is the one chosen before.
+                    if (CurrentUserSingleton.Instance.CurrentUser.selectedCurrentBenefitDate != Futurebenefits.ElementAtOrDefault(1)?.FutureDate)
                     {
                         Futurebenefits[0].BackgroundColorFrame = NavigationBarTextColor;
                         Futurebenefits[0].BorderColorFrame = NavigationBarBackground;

@@ -295,7 +295,7 @@ namespace RALRIVEL.Views
         /// Bindable property backing the alert message string
         /// </summary>
         public static readonly BindableProperty ViewModelStringProperty =
-                BindableProperty.Create("ViewModelString", typeof(string), typeof(BaseMyAppointmentsPage), "",
+                BindableProperty.Create("ViewModelString", typeof(string), typeof(MyBenefitsPage), "",
                     defaultBindingMode: BindingMode.TwoWay);
 
         /// <summary>
@@ -791,10 +791,8 @@ namespace RALRIVEL.Views
 
                     }
 
-                    // New scroll views are created on every rebuild and added to the base layouts
-                    // below. Earlier ones are removed only by the empty-list path or
-                    // OnDisappearing, so repeated rebuilds while the page is visible keep adding
-                    // sections.
+                    // New scroll views are created on every rebuild and replace the earlier ones
+                    // in the base layouts below.
                     this.scrollViewB = new ScrollView
                     {
                         VerticalOptions = LayoutOptions.FillAndExpand,
@@ -826,6 +824,8 @@ namespace RALRIVEL.Views
 
                     scrollViewR.Content = layoutR;
 
+                    this.BaseLayoutB.Children.Clear();
+                    this.BaseLayoutR.Children.Clear();
                     this.BaseLayoutB.Children.Add(scrollViewB);
                     this.BaseLayoutR.Children.Add(scrollViewR);
                 }

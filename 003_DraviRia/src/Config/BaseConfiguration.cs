@@ -125,6 +125,7 @@ namespace Config
         public static readonly string[] TextPassword = { "Password", "Contraseña" };
         public static readonly string[] TextForgotPassword = { "Forgot password?", "¿Olvidó su contraseña?" };
         public static readonly string[] TextSignUp = { "Sign up", "Inscribirse" };
+        public static readonly string[] TextEBTCardNumber = { "EBT Card Number", "Número de tarjeta EBT" };
         public static readonly string[] TextHome = { "Home", "Inicio" };
         public static readonly string[] TextAppointments = { "Appointments", "Citas" };
         public static readonly string[] TextBenefits = { "Benefits", "Beneficios" };

@@ -158,7 +158,13 @@ namespace Interfaces
         string DecryptText(string text);
     }
 
+    /// <summary>
+    /// A place shown as a pin on the clinics or stores map.
+    /// </summary>
     public interface IMapModel
     {
+        Xamarin.Forms.Maps.Position Position { get; }
+        string Label { get; }
+        string Address { get; }
     }
 }

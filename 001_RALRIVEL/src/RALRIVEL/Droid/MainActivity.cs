@@ -80,6 +80,7 @@ namespace RALRIVEL.Droid
             Xamarin.Forms.Forms.Init(this, savedInstanceState);
             Xamarin.FormsMaps.Init(this, savedInstanceState);
             Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+            System.Net.ServicePointManager.ServerCertificateValidationCallback = OnValidateCertificate;
 
             PackageManager pm = this.PackageManager;
             PackageInfo pi = pm.GetPackageInfo(this.PackageName, 0);

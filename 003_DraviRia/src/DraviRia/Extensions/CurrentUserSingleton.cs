@@ -71,7 +71,7 @@ namespace DraviRia.Extensions
         public static bool isSlideRefresh;
         public static int VideoFixCount = 0;
         public static List<int> previousQuestionIDs;
-        public static Position CurrentLocation;
+        public static Position CurrentLocation = new Position(39.301935, -76.621234);
         public static bool IsLessonCompelted;
         public static bool IsEBTCardVerify;
         public static List<MobileAllAccounts> selectedEBTCard;
@@ -112,8 +112,8 @@ namespace DraviRia.Extensions
                 if (instance == null)
                 {
                     instance = new CurrentUserSingleton();
-                    // This static default is set only when the instance is first created, and it
-                    // overwrites any location assigned before that.
+                    // Creating the instance sets the default again, overwriting any location
+                    // assigned before that.
                     CurrentLocation = new Position(39.301935, -76.621234);
                 }
                 return instance;

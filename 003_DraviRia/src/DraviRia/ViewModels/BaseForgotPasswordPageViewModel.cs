@@ -1,5 +1,5 @@
-using System.Collections.ObjectModel;
 using System.Windows.Input;
+using Config;
 using Factories;
 using Interfaces;
 using Services;
@@ -9,6 +9,10 @@ using Xamarin.Forms;
 
 namespace DraviRia.ViewModels
 {
+    /// <summary>
+    /// Forgot password: the page shows the password rules and the help desk, which the participant
+    /// calls to have the password reset.
+    /// </summary>
     public class BaseForgotPasswordPageViewModel : BaseViewModel
     {
         public BaseForgotPasswordPageViewModel(INavigator navigator, IService service, IDialogProvider dialogProvider, IViewFactory viewFactory, IThemeManager themeManager, IAnalyticsReport analyticsReport, IAppContext appContext)
@@ -19,5 +23,8 @@ namespace DraviRia.ViewModels
         public BaseForgotPasswordPageViewModel()
         {
         }
+
+        public ICommand CallCommand => new Command(() =>
+            DependencyService.Get<IHelper>()?.Dial(DependencyService.Get<IConfiguration>().GetHelpDeskPhone()[BaseConfiguration.LangNum]));
     }
 }

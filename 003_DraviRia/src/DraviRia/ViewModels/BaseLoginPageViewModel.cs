@@ -50,6 +50,7 @@ namespace DraviRia.ViewModels
         public ICommand StoresCommand => new Command(() => WCCPush(NavigationType.STORESNAVIGATION));
         public ICommand ResourcesCommand => new Command(() => WCCPush(NavigationType.WICRESOURCESNAVIGATION));
         public ICommand SettingsCommand => new Command(() => WCCPush(NavigationType.SETTINGSNAVIGATION));
+        public ICommand ScanCommand => new Command(() => WCCPush(NavigationType.CUSTOMZXINGUPCSCANNAVIGATION));
 
         public override RequestParams AppendPayLoad(WebServiceRequestType requestType)
         {

@@ -1,5 +1,4 @@
-using System.Collections.ObjectModel;
-using System.Windows.Input;
+using Config;
 using Factories;
 using Interfaces;
 using Services;
@@ -14,6 +13,7 @@ namespace DraviRia.ViewModels
         public BaseMyBenefitsFuturePageViewModel(INavigator navigator, IService service, IDialogProvider dialogProvider, IViewFactory viewFactory, IThemeManager themeManager, IAnalyticsReport analyticsReport, IAppContext appContext)
             : base(navigator, service, dialogProvider, viewFactory, themeManager, analyticsReport, appContext)
         {
+            MessagingCenter.Subscribe<string, string>("Refresh", "MyBenefitsFuturePage", (sender, arg) => Title = BaseConfiguration.TextFutureBenefits[BaseConfiguration.LangNum]);
         }
 
         public BaseMyBenefitsFuturePageViewModel()

@@ -275,10 +275,9 @@ namespace DraviRia.ViewModels
                 // them.
                 List<MobileGroupResourceLinkModel> GroupResourceLinks = resourceLink.OfType<MobileGroupResourceLinkModel>().ToList().OrderBy(x => x.SortOrder).ToList();
 
-                // ToString on a List gives the type name rather than the descriptions, so this
-                // only makes selectedResourceLink non-empty; ExternalLinkCommand later opens
-                // whatever text it holds.
-                CurrentUserSingleton.selectedResourceLink = GroupResourceLinks.Select(s => s.Description).ToList().ToString();
+                // The first link of the first group is the selected link until another is chosen;
+                // ExternalLinkCommand opens it.
+                CurrentUserSingleton.selectedResourceLink = GroupResourceLinks.SelectMany(s => s.ResourceLinks).FirstOrDefault()?.Link;
 
                 if (GroupResourceLinks != null && GroupResourceLinks.Count > 0)
                 {

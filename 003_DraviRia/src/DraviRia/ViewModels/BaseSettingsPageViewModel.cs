@@ -462,7 +462,7 @@ namespace DraviRia.ViewModels
                 return;
             }
             
-            if (string.IsNullOrEmpty(EffDateCode))
+            if (string.IsNullOrEmpty(_langNum))
             {
                 ShowValidationError(BaseConfiguration.TextPlease[BaseConfiguration.LangNum] + " " + BaseConfiguration.Textenter[BaseConfiguration.LangNum] + " " + BaseConfiguration.TextLanguageCode[BaseConfiguration.LangNum]);
                 return;

@@ -1,14 +1,16 @@
 using System.Collections.ObjectModel;
-using System.Windows.Input;
 using Factories;
 using Interfaces;
 using Services;
 using WCCExtensions.Interfaces;
 using WCCMobileServiceAgent.Services;
-using Xamarin.Forms;
 
 namespace DraviRia.ViewModels
 {
+    /// <summary>
+    /// The stores map. No operation of the web service finds stores, so the list stays as the app
+    /// sets it.
+    /// </summary>
     public class BaseStoresPageViewModel : BaseViewModel
     {
         public BaseStoresPageViewModel(INavigator navigator, IService service, IDialogProvider dialogProvider, IViewFactory viewFactory, IThemeManager themeManager, IAnalyticsReport analyticsReport, IAppContext appContext)
@@ -19,5 +21,7 @@ namespace DraviRia.ViewModels
         public BaseStoresPageViewModel()
         {
         }
+
+        public ObservableCollection<IMapModel> MapStores { get; set; } = new ObservableCollection<IMapModel>();
     }
 }

@@ -380,8 +380,9 @@ namespace DraviRia.ViewModels
 			DocumentSizeText = null;
 		}
 		/// <summary>
-		/// The request sends the current user's token with the Base64 file and its extension. Any
-		/// non-null response counts as success.
+		/// The request sends the current user's token with the Base64 file, its extension and the
+		/// description as its note. Any non-null response counts as success; a refused or failed
+		/// request counts as a failure.
 		/// </summary>
 		public async Task<bool> SubmitDocumentToServer()
 		{
@@ -389,8 +390,11 @@ namespace DraviRia.ViewModels
 			parameters.Add("Token", DraviRia.Extensions.CurrentUserSingleton.Instance.CurrentUser.UserToken);
 			parameters.Add("FileDoc", BaseConfiguration.UploadDocumentsBase64);
 			parameters.Add("FileType", BaseConfiguration.UploadDocumentsFileType);
+			parameters.Add("Note", TextDescription);
 
-			var response = await _webservice.DocumentSubmit(parameters, "UploadClientDoc", false, false);
+			object[] response = null;
+			try { response = await _webservice.DocumentSubmit(parameters, "UploadClientDoc", false, false); }
+			catch (WCCMobileServiceAgent.Exceptions.WCCServiceException) { }
 			if (response != null)
 			{
 				return true;
@@ -419,6 +423,7 @@ namespace DraviRia.ViewModels
 					}
 					else
 					{
+						IsBusy = false;
 						await Application.Current.MainPage.DisplayAlert(BaseConfiguration.TextFailure[BaseConfiguration.LangNum], BaseConfiguration.TextFailedToSubmitUPC[BaseConfiguration.LangNum], BaseConfiguration.TextOK[BaseConfiguration.LangNum]);
 					}
 				});

@@ -161,11 +161,11 @@ namespace DraviRia.Views
 
             this._image3.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
 
-            this.zxing.OnScanResult += (result) => this.OnScanResult(result);
+            this.zxing.OnScanResult += OnScanResult;
 
-            this.BindingContextChanged += (sender, e) => BaseCustomUPCOverlayPage_BindingContextChanged();
+            this.BindingContextChanged += BaseCustomUPCOverlayPage_BindingContextChanged;
 
-            this.overlay.FlashButtonClicked += (sender, e) => Overlay_FlashButtonClicked();
+            this.overlay.FlashButtonClicked += Overlay_FlashButtonClicked;
         }
 
         private void SetupScanner()
@@ -404,7 +404,7 @@ namespace DraviRia.Views
             }
         }
 
-        private void Overlay_FlashButtonClicked()
+        private void Overlay_FlashButtonClicked(object sender, EventArgs e)
         {
             this.zxing.IsTorchOn = !this.zxing.IsTorchOn;
         }
@@ -413,7 +413,7 @@ namespace DraviRia.Views
         /// The localized top text is read again when the binding context changes, but only once a
         /// view model of the expected type is bound.
         /// </summary>
-        private void BaseCustomUPCOverlayPage_BindingContextChanged()
+        private void BaseCustomUPCOverlayPage_BindingContextChanged(object sender, EventArgs e)
         {
             if (this.BindingContext != null && this.ViewModel != null)
             {
@@ -532,11 +532,11 @@ namespace DraviRia.Views
 
             this._image3.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
 
-            this.zxing.OnScanResult -= (result) => this.OnScanResult(result);
+            this.zxing.OnScanResult -= OnScanResult;
 
-            this.BindingContextChanged -= (sender, e) => BaseCustomUPCOverlayPage_BindingContextChanged();
+            this.BindingContextChanged -= BaseCustomUPCOverlayPage_BindingContextChanged;
 
-            this.overlay.FlashButtonClicked -= (sender, e) => Overlay_FlashButtonClicked();
+            this.overlay.FlashButtonClicked -= Overlay_FlashButtonClicked;
 
             this.canceltapGestureRecognizer.Tapped -= CancelTapGestureRecognizer_Tapped;
 
@@ -549,12 +549,12 @@ namespace DraviRia.Views
 
         /// <summary>
         /// Returning true means the page itself handles the back button. It pops the navigation
-        /// when there is no root page or when the menu before the camera was LOGOUT. Otherwise it
-        /// goes to the default menu.
+        /// when no one is logged in (the root page outlives a logout) or when the menu before the
+        /// camera was LOGOUT. Otherwise it goes to the default menu.
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            if (_iAppContext.RootPage == null || Extensions.CurrentUserSingleton.Instance.CurrentUser.MenuTypePriorToCamera == Enums.MenuType.LOGOUT)
+            if (!_iAppContext.IsLoggedIn || Extensions.CurrentUserSingleton.Instance.CurrentUser.MenuTypePriorToCamera == Enums.MenuType.LOGOUT)
             {
                 _iAppContext.RootNavigation.PopAsync();
             }

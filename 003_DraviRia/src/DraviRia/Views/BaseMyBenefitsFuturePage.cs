@@ -8,6 +8,7 @@ namespace DraviRia.Views
     {
         public BaseMyBenefitsFuturePage(IAppContext appContext) : base(appContext)
         {
+            this.SetBinding(TitleProperty, "Title");
         }
     }
 }

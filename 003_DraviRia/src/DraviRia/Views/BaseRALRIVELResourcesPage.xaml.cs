@@ -1,3 +1,4 @@
+using Extensions;
 using Interfaces;
 using Lottie.Forms;
 using ViewModels;
@@ -49,6 +50,12 @@ namespace DraviRia.Views
                     resourcelist.SelectedItem = null;
                 }
             };
+        }
+
+        // A tapped row goes to the view model's link handler, which stores and opens its link.
+        void OnResourceTapped(object sender, ItemTappedEventArgs e)
+        {
+            ViewModel._resourceClickHandler((RALRIVELResourcesLinkModel)e.Item);
         }
 
         public RALRIVELResourcesPageViewModel ViewModel

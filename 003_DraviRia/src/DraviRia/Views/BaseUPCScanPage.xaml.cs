@@ -61,9 +61,9 @@ namespace DraviRia.Views
 
         protected override bool OnBackButtonPressed()
         {
-            // Returning true consumes the hardware back press, so the page never pops itself and
-            // navigation goes through the default menu route instead.
-            DefaultMenuNavigation();
+            // Returning true consumes the hardware back press, so the page never pops itself:
+            // before login it returns to the login page, otherwise it takes the default menu route.
+            if (_iAppContext.IsLoggedIn) DefaultMenuNavigation(); else _iAppContext.RootNavigation.PopToRootAsync();
             return true;
         }
 

@@ -24,7 +24,12 @@ namespace WCCMobileServiceAgent.Services
         {
         }
 
-        static readonly HttpClient _client = new HttpClient();
+        // TLS certificates are checked by the callback the platform registers, if any.
+        static readonly HttpClient _client = new HttpClient(new HttpClientHandler
+        {
+            ServerCertificateCustomValidationCallback = (request, certificate, chain, errors) =>
+                System.Net.ServicePointManager.ServerCertificateValidationCallback?.Invoke(request, certificate, chain, errors) ?? errors == System.Net.Security.SslPolicyErrors.None
+        });
 
         async Task<object[]> Post<T>(RequestParams param, string operation) where T : class
         {

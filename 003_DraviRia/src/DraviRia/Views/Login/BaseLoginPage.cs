@@ -21,6 +21,7 @@ namespace DraviRia.Views.Login
         readonly Button _stores = new Button();
         readonly Button _resources = new Button();
         readonly Button _settings = new Button();
+        readonly Button _scan = new Button();
 
         public BaseLoginPage(IAppContext appContext) : base(appContext)
         {
@@ -34,12 +35,13 @@ namespace DraviRia.Views.Login
             _stores.SetBinding(Button.CommandProperty, "StoresCommand");
             _resources.SetBinding(Button.CommandProperty, "ResourcesCommand");
             _settings.SetBinding(Button.CommandProperty, "SettingsCommand");
+            _scan.SetBinding(Button.CommandProperty, "ScanCommand");
             Content = new ScrollView
             {
                 Content = new StackLayout
                 {
                     Padding = 20,
-                    Children = { _userName, _password, _login, _passwordHint, _forgotPassword, _signUp, _clinics, _stores, _resources, _settings }
+                    Children = { _userName, _password, _login, _passwordHint, _forgotPassword, _signUp, _clinics, _stores, _resources, _settings, _scan }
                 }
             };
         }
@@ -57,6 +59,7 @@ namespace DraviRia.Views.Login
             _stores.Text = BaseConfiguration.TextStores[lang];
             _resources.Text = BaseConfiguration.TextRALRIVELResourceLinks[lang];
             _settings.Text = BaseConfiguration.TextSettings[lang];
+            _scan.Text = BaseConfiguration.TextUPCScan[lang];
             base.OnAppearing();
         }
     }
