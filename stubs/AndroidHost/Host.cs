@@ -19,7 +19,7 @@ namespace AndroidHost
 {
     public class Host
     {
-        public const string Help = "commands: show | type <placeholder>=<text> | tap <text> | select <picker>=<item> | menu | answer <button> | back | intent [key=value ...] | scan <code> | pick <file> | photo <file> | log | quit";
+        public const string Help = "commands: show | type <placeholder>=<text> | tap <text> | select <picker>=<item> | open <view model> | menu | answer <button> | back | intent [key=value ...] | scan <code> | pick <file> | photo <file> | log | quit";
 
         int logged, pluginsLogged;
 
@@ -58,6 +58,7 @@ namespace AndroidHost
                         intent.PutExtra("pushAction", "");
                     Activity.PerformNewIntent(intent);
                     break;
+                case "open": error = Open(arg); break;
                 case "scan": error = ZXingScannerView.Current?.Scan(arg) == true ? null : "the scanner is not scanning"; break;
                 case "pick": CrossFilePicker.FileToPick = arg; break;
                 case "photo": CrossMedia.PhotoFile = arg; break;
@@ -205,6 +206,19 @@ namespace AndroidHost
             if (index < 0)
                 return "no such item: " + arg.Substring(at + 1);
             picker.SelectedIndex = index;
+            return null;
+        }
+
+        /// <summary>Shows the page of a view model the way the app's code reaches it: resolved by its view model.</summary>
+        string Open(string viewModel)
+        {
+            var type = typeof(RALRIVEL.Bootstrapper).Assembly.GetTypes().FirstOrDefault(t => t.Name == viewModel);
+            if (type == null)
+                return "no such view model: " + viewModel;
+            var factory = (Factories.IViewFactory)typeof(RALRIVEL.Bootstrapper).GetField("_viewFactory", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            var page = (Page)typeof(Factories.IViewFactory).GetMethods().First(m => m.Name == "Resolve" && m.GetParameters().Length == 1)
+                .MakeGenericMethod(type).Invoke(factory, new object[] { null });
+            HeadlessPlatform.CurrentPage.Navigation.PushAsync(page);
             return null;
         }
 

@@ -107,8 +107,7 @@ namespace RALRIVEL.Tests
             Assert.StartsWith("== Forgot password? ==", screen);
             Assert.Contains("Your password must:", screen);
             Assert.Contains("Card Services Helpdesk\nPhone: 1-800-555-0100\nEmail: help@example.org\n<Call 1-800-555-0100>", screen);
-            host.Run("tap Call 1-800-555-0100");
-            Assert.Equal("startActivity Intent { act=android.intent.action.DIAL dat=tel:1-800-555-0100 }", Android.Stub.Recorded.Events[^1]);
+            Assert.Contains("[device] startActivity Intent { act=android.intent.action.DIAL dat=tel:1-800-555-0100 }", host.Run("tap Call 1-800-555-0100"));
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.Json;
 using AndroidHost;
 using Xamarin.Forms;
@@ -19,9 +18,7 @@ namespace RALRIVEL.Tests
         {
             var host = App.Start(agency.Url);
             host.LogIn();
-            var views = (Factories.IViewFactory)typeof(Bootstrapper).GetField("_viewFactory", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            HeadlessPlatform.Post(() => HeadlessPlatform.CurrentPage.Navigation.PushAsync(views.Resolve<ViewModels.UploadDocumentsPageViewModel>()));
-            Assert.Contains("<Choose a document>", host.Run("show"));
+            Assert.Contains("<Choose a document>", host.Run("open UploadDocumentsPageViewModel"));
             return host;
         }
 

@@ -146,8 +146,8 @@ namespace RALRIVEL.Tests
             Assert.Contains("[alert] Verifying Account / EBT card is Failed: The verification code is not valid [OK]", screen);
             host.Run("answer OK");
             host.Run("type Verification code=246810");
-            screen = host.Run("tap Verify code");
-            Assert.Contains("[alert] Info: The card was added [OK]", screen);
+            Assert.Contains("[alert] Info: The card was added [OK]", host.Run("tap Verify code"));
+            screen = host.Run("answer OK");
             Assert.Contains("- Ana | 5077123456780003", screen);
             Assert.DoesNotContain("<Verify code>", screen);
         }
@@ -178,8 +178,8 @@ namespace RALRIVEL.Tests
 
             host.Run("type User ID=mlopez");
             host.Run("type EBT Card Number=5077123456780002");
-            Assert.Contains("[alert] Verifying Account / EBT card is Failed: The user name and card number do not match our records [OK]", host.Run("tap Verify account"));
-            host.Run("answer OK");
+            Assert.Contains("[alert] The user name and card number do not match our records:  [Try again] [Cancel]", host.Run("tap Verify account"));
+            host.Run("answer Cancel");
             host.Run("type EBT Card Number=5077123456780001");
             Assert.Contains("[alert] Success: Your account is verified [OK]", host.Run("tap Verify account"));
         }

@@ -65,6 +65,10 @@ namespace RALRIVEL.Tests
             Assert.Equal("the key", encrypt.DecryptText(secret));
 
             Assert.Equal(NetworkStatusType.ReachableViaWiFiNetwork, DependencyService.Get<IReachable>().InternetConnectionStatus());
+            bool sent = false;
+            DependencyService.Get<IMailer>().ComposeMail(new[] { "help@example.org" }, "Card", "Hello", ok => sent = ok);
+            Assert.True(sent);
+            Assert.Contains("android.intent.action.SEND", Last);
 
             bool? available = null;
             var camera = DependencyService.Get<IDeviceCamera>();

@@ -41,11 +41,9 @@ namespace RALRIVEL.Tests
             using var agency = new Agency();
             var host = App.Start(agency.Url);
             host.Run("tap Resource Links");
-            host.Run("tap Call 1-800-555-0100");
-            Assert.Equal("startActivity Intent { act=android.intent.action.DIAL dat=tel:1-800-555-0100 }", Android.Stub.Recorded.Events[^1]);
+            Assert.Contains("[device] startActivity Intent { act=android.intent.action.DIAL dat=tel:1-800-555-0100 }", host.Run("tap Call 1-800-555-0100"));
             OpenGroups(host);
-            host.Run("tap Vendor Phone: 1-800-555-0199");
-            Assert.Equal("startActivity Intent { act=android.intent.action.DIAL dat=tel:1-800-555-0199 }", Android.Stub.Recorded.Events[^1]);
+            Assert.Contains("[device] startActivity Intent { act=android.intent.action.DIAL dat=tel:1-800-555-0199 }", host.Run("tap Vendor Phone: 1-800-555-0199"));
         }
 
         [Fact]

@@ -12,6 +12,7 @@ namespace RALRIVEL.Tests
 
             Assert.StartsWith("== Log in ==", screen);
             Assert.Contains("[User ID: ]", screen);
+            Assert.Contains("[device] notificationChannel SC_notification_channel", screen);
             var navigation = (Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage;
             Assert.IsType<RALRIVEL.Views.LoginPage>(navigation.CurrentPage);
             Assert.Equal(Xamarin.Forms.Color.FromHex("#00539B"), navigation.BarBackgroundColor);

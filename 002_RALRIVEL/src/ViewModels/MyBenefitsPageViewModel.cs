@@ -1284,8 +1284,9 @@ namespace RALRIVEL.ViewModels
 
                 // Every branch in this class that clears and reloads the lists is gated on this
                 // timestamp. Setting it here means later calls within BenefitRefreshMinutes reuse
-                // TempMobileBenefit instead of calling the service.
-                CurrentUserSingleton.Instance.CurrentUser.NextRetrieveDateTime = DateTime.Now.AddMinutes(BaseConfiguration.BenefitRefreshMinutes);
+                // TempMobileBenefit instead of calling the service; a failed call is not kept.
+                if (response != null)
+                    CurrentUserSingleton.Instance.CurrentUser.NextRetrieveDateTime = DateTime.Now.AddMinutes(BaseConfiguration.BenefitRefreshMinutes);
 
 
             }

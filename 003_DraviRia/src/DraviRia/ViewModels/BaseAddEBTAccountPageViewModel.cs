@@ -10,7 +10,6 @@ using Factories;
 using Interfaces;
 using Services;
 using WCCExtensions.Interfaces;
-using WCCMobileServiceAgent.Exceptions;
 using WCCMobileServiceAgent.Models;
 using WCCMobileServiceAgent.Services;
 using Xamarin.Forms;
@@ -27,7 +26,6 @@ namespace DraviRia.ViewModels
         bool _isOTPSent;
         List<MobileAllAccounts> _ebtCards;
         string _card;
-        string[] _failure;
 
         public BaseAddEBTAccountPageViewModel(INavigator navigator, IService service, IDialogProvider dialogProvider, IViewFactory viewFactory, IThemeManager themeManager, IAnalyticsReport analyticsReport, IAppContext appContext)
             : base(navigator, service, dialogProvider, viewFactory, themeManager, analyticsReport, appContext)
@@ -85,7 +83,6 @@ namespace DraviRia.ViewModels
         /// </summary>
         public override async void AddAccount()
         {
-            _failure = BaseMessages.addEBTAccountFailed;
             IsOTPSent = false;
             IsOTPSent = await Send(WebServiceRequestType.ADDACCOUNT);
         }
@@ -95,7 +92,6 @@ namespace DraviRia.ViewModels
         /// </summary>
         public override async void VerifyOTP()
         {
-            _failure = BaseMessages.verifyEBTAccountFailed;
             if (await Send(WebServiceRequestType.VALIDATEOTP))
             {
                 IsOTPSent = false;
@@ -119,24 +115,19 @@ namespace DraviRia.ViewModels
         /// </summary>
         public override async void VerifyAccount()
         {
-            _failure = BaseMessages.verifyEBTAccountFailed;
-            _error = null;
             var user = await ProcessUserWebServiceRequest(WebServiceRequestType.VERIFYACCOUNT);
             CurrentUserSingleton.IsEBTCardVerify = user != null;
             if (user != null)
                 ShowAlert(BaseConfiguration.TextAccountVerified[BaseConfiguration.LangNum], AlertType.SUCCESS);
-            // The user request path drops a refusal without a dialog, so it is shown here.
-            else if (_error is WCCInvalidResponseException)
-                ShowError(_error.Message);
         }
 
         /// <summary>
-        /// The refusal of adding a card, of its code or of a verification, under the title of the
-        /// step that failed.
+        /// The refusal of adding a card or, once its code is sent, of the code.
         /// </summary>
         protected override void ShowError(string message)
         {
-            _dialogProvider.DisplayAlert(_failure[BaseConfiguration.LangNum], message, BaseConfiguration.TextOK[BaseConfiguration.LangNum]);
+            var title = IsOTPSent ? BaseMessages.verifyEBTAccountFailed : BaseMessages.addEBTAccountFailed;
+            _dialogProvider.DisplayAlert(title[BaseConfiguration.LangNum], message, BaseConfiguration.TextOK[BaseConfiguration.LangNum]);
         }
 
         public override void GetEBTCards()

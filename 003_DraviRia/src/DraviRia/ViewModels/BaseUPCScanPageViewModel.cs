@@ -35,7 +35,7 @@ namespace DraviRia.ViewModels
         public static event StoresSliderHandler OnToggleValueChange;
 
         /// <summary>The code the scanner stored for the participant, or before login.</summary>
-        public string ScannedUPCCode => _iAppContext.IsLoggedIn ? CurrentUserSingleton.Instance.CurrentUser.scannedUPCCode : BaseConfiguration.PreLoginScannedUPCCode;
+        string ScannedUPCCode => _iAppContext.IsLoggedIn ? CurrentUserSingleton.Instance.CurrentUser.scannedUPCCode : BaseConfiguration.PreLoginScannedUPCCode;
 
         public MobileUPC Product
         {
