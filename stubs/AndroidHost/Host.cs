@@ -232,7 +232,7 @@ namespace AndroidHost
                     return true;
                 }
                 if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
-                    && Visible(view).OfType<Label>().Any(l => l.Text?.Trim() == target))
+                    && Visible(view).Any(e => (e as Label)?.Text?.Trim() == target || ((e as Image)?.Source as FileImageSource)?.File == target))
                 {
                     view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view);
                     return true;

@@ -68,7 +68,7 @@ namespace RALRIVEL.Tests
         }
 
         /// <summary>The app keeps its state in statics, as one process on a phone does; a new start in the same process begins clean.</summary>
-        static void Reset()
+        public static void Reset()
         {
             typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             foreach (var type in new[] { typeof(RALRIVEL.Bootstrapper), typeof(DraviRia.BaseBootstrapper), typeof(RALRIVEL.MobileAppContext), typeof(DraviRia.BaseAppContext) })

@@ -55,6 +55,10 @@ namespace RALRIVEL.Tests
         {
             using var agency = new Agency();
             var host = App.Start(agency.Url);
+            host.LogIn();
+            host.Run("menu");
+            host.Run("tap Logout");
+            host.Run("answer Yes");
             host.LogIn("james.carter", "Carter2024x");
 
             var menu = host.Run("menu");

@@ -31,19 +31,14 @@ namespace RALRIVEL.Tests
 
         static Map ShownMap => ((StackLayout)((ContentPage)HeadlessPlatform.CurrentPage).Content).Children.OfType<Map>().Single();
 
-        static string Open(Host host, Page page)
-        {
-            HeadlessPlatform.CurrentPage.Navigation.PushAsync(page);
-            return host.Run("show");
-        }
-
         /// <summary>The add-card page and its view model with the app's services; no route of the app opens it.</summary>
         static string OpenAddCard(Host host)
         {
             var services = (IComponentContext)typeof(ViewFactory).GetField("_componentContext", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Views);
             var viewModel = new BaseAddEBTAccountPageViewModel(services.Resolve<Services.INavigator>(), services.Resolve<WCCMobileServiceAgent.Services.IService>(), services.Resolve<IDialogProvider>(),
                 Views, services.Resolve<IThemeManager>(), services.Resolve<IAnalyticsReport>(), services.Resolve<IAppContext>());
-            return Open(host, new BaseAddEBTAccountPage(services.Resolve<IAppContext>()) { BindingContext = viewModel });
+            HeadlessPlatform.CurrentPage.Navigation.PushAsync(new BaseAddEBTAccountPage(services.Resolve<IAppContext>()) { BindingContext = viewModel });
+            return host.Run("show");
         }
 
         static string AddCard(Host host, string card, string nickName, string code)
@@ -120,7 +115,7 @@ namespace RALRIVEL.Tests
             using var agency = new Agency();
             var host = App.Start(agency.Url);
             host.LogIn();
-            Assert.StartsWith("== Log in with Facebook ==", Open(host, Views.Resolve<ViewModels.FacebookNonAuthPageViewModel>()));
+            Assert.StartsWith("== Log in with Facebook ==", host.Run("open FacebookNonAuthPageViewModel"));
 
             host.Run("type Access token=EAAB-unknown");
             Assert.Contains("[alert] Invalid OAuth access token.", host.Run("tap Log in with Facebook"));

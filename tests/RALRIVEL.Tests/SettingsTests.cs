@@ -9,7 +9,7 @@ namespace RALRIVEL.Tests
         /// <summary>A new start of the host in the same process, keeping the app's stored properties.</summary>
         static AndroidHost.Host Restart(string serverUrl)
         {
-            typeof(App).GetMethod("Reset", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            App.Reset();
             var host = new AndroidHost.Host();
             host.Start();
             DependencyService.Get<Interfaces.IConfiguration>().ApplicationBaseURL = serverUrl;

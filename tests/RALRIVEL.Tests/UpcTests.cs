@@ -16,15 +16,7 @@ namespace RALRIVEL.Tests
 
         public void Dispose() => Granted.GrantedPermissions.Remove(Android.Manifest.Permission.Camera);
 
-        static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
-
-        /// <summary>The host's tap finds labels only; the scanner's images are tapped here (a host addition for the lead).</summary>
-        static string TapImage(Host host, string file)
-        {
-            var image = All((Page)PopupNavigation.Instance.PopupStack.LastOrDefault() ?? HeadlessPlatform.CurrentPage).OfType<Image>().First(i => (i.Source as FileImageSource)?.File == file);
-            image.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(image);
-            return host.Run("show");
-        }
+        static string TapImage(Host host, string file) => host.Run("tap " + file);
 
         static string Scan(Host host, string code)
         {

@@ -6,7 +6,7 @@ namespace DraviRia.Views
 {
     /// <summary>
     /// The side menu: the entries that IMenu builds for the current user, rebuilt each time the
-    /// root page resolves the menu, so they follow the user and the language.
+    /// root page resolves or opens the menu, so they follow the user and the language.
     /// </summary>
     public class BaseMenuPage : ContentPage
     {
@@ -20,11 +20,17 @@ namespace DraviRia.Views
             Menu.ItemTemplate.SetBinding(TextCell.TextProperty, "Title");
             Menu.ItemTemplate.SetBinding(ImageCell.ImageSourceProperty, "Icon");
             Content = Menu;
-            BindingContextChanged += (sender, e) =>
+            void Generate()
             {
                 menu.GenerateMenu();
                 Menu.ItemsSource = null;
                 Menu.ItemsSource = (IEnumerable)menu;
+            }
+            BindingContextChanged += (sender, e) => Generate();
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(IsVisible) && IsVisible)
+                    Generate();
             };
         }
     }
