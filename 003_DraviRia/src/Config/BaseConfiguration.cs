@@ -7,7 +7,7 @@ namespace Config
     /// <summary>
     /// App-wide settings and texts. Each text is { English, Spanish }, indexed by LangNum.
     /// </summary>
-    public static partial class BaseConfiguration
+    public static class BaseConfiguration
     {
         public enum Envi { BETA, QA, PROD }
 
@@ -219,6 +219,33 @@ namespace Config
         public static readonly string[] TextNotEligibleImage = { "Not eligible", "No elegible" };
         public static readonly string[] TextEligibleImage = { "Eligible", "Elegible" };
         public static readonly string[] TextBenefitImage = { "Benefit image", "Imagen del beneficio" };
+        public static readonly string[] TextLogInWithFacebook = { "Log in with Facebook", "Iniciar sesión con Facebook" };
+        public static readonly string[] TextAccessToken = { "Access token", "Token de acceso" };
+        public static readonly string[] TextAddEBTCard = { "Add EBT card", "Agregar tarjeta EBT" };
+        public static readonly string[] TextNickname = { "Nickname", "Apodo" };
+        public static readonly string[] TextVerificationCode = { "Verification code", "Código de verificación" };
+        public static readonly string[] TextVerifyCode = { "Verify code", "Verificar código" };
+        public static readonly string[] TextResendCode = { "Resend code", "Reenviar código" };
+        public static readonly string[] TextRenameCard = { "Rename card", "Cambiar el apodo" };
+        public static readonly string[] TextVerifyAccount = { "Verify account", "Verificar cuenta" };
+        public static readonly string[] TextAccountVerified = { "Your account is verified", "Su cuenta está verificada" };
+        public static readonly string[] TextPastAppointment = { "Past", "Pasada" };
+        public static readonly string[] TextUpcomingAppointment = { "Upcoming", "Próxima" };
+        public static readonly string[] TextYouDontHaveAnyMessages = { "You don't have any messages", "No tiene mensajes" };
+        public static readonly string[] TextApprovedBrands = { "Approved brands", "Marcas aprobadas" };
+        public static readonly string[] TextChooseDocument = { "Choose a document", "Elegir un documento" };
+        public static readonly string[] TextTakePhoto = { "Take a photo", "Tomar una foto" };
+        public static readonly string[] TextSubmit = { "Submit", "Enviar" };
+        public static readonly string[] TextLastName = { "Last Name", "Apellido" };
+        public static readonly string[] TextBirthDate = { "Birth Date", "Fecha de nacimiento" };
+        public static readonly string[] TextConfirmPassword = { "Confirm Password", "Confirmar contraseña" };
+        public static readonly string[] TextCurrentPassword = { "Current Password", "Contraseña actual" };
+        public static readonly string[] TextNewPassword = { "New Password", "Nueva contraseña" };
+        public static readonly string[] TextAccountCreated = { "Your account was created. You can log in now.", "Su cuenta fue creada. Ya puede iniciar sesión." };
+        public static readonly string[] TextPasswordChanged = { "Your password was changed", "Su contraseña fue cambiada" };
+        public static readonly string[] TextSubmitUPC = { "Submit UPC", "Enviar UPC" };
+        public static readonly string[] TextUPCSubmitted = { "The UPC was sent for review", "El UPC fue enviado para revisión" };
+        public static readonly string[] TextUPCReviewStatus = { "Review status", "Estado de la revisión" };
 
         #endregion
     }

@@ -1,7 +1,0 @@
-namespace Config
-{
-    public static partial class BaseConfiguration
-    {
-        public static readonly string[] TextApprovedBrands = { "Approved brands", "Marcas aprobadas" };
-    }
-}
