@@ -138,6 +138,8 @@ namespace AndroidHost
                         text.AppendLine("- " + row.Item1);
                     break;
                 case Xamarin.Forms.Maps.Map map:
+                    if (map.VisibleRegion != null)
+                        text.AppendLine($"(map) {map.VisibleRegion.Center.Latitude}, {map.VisibleRegion.Center.Longitude}");
                     foreach (var pin in map.Pins)
                         text.AppendLine($"(pin) {pin.Label} {pin.Address}");
                     break;
