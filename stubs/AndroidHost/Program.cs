@@ -11,6 +11,8 @@ namespace AndroidHost
     {
         public static void Main(string[] args)
         {
+            // The phone's storage outlives the app, as Application.Properties do.
+            Xamarin.Essentials.SecureStorage.FilePath = Path.Combine(AppContext.BaseDirectory, "SecureStorage.json");
             var host = new Host();
             Console.WriteLine(host.Start());
             var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
