@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Reflection;
 using AndroidHost;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -113,9 +112,7 @@ namespace RALRIVEL.Tests
             var host = App.Start(agency.Url);
             host.LogIn();
 
-            var views = (Factories.IViewFactory)typeof(Bootstrapper).GetField("_viewFactory", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            HeadlessPlatform.Post(() => HeadlessPlatform.CurrentPage.Navigation.PushAsync(views.Resolve<DraviRia.ViewModels.BaseMyBenefitsFuturePageViewModel>()));
-            Assert.StartsWith("== Future Benefits ==", host.Run("show"));
+            Assert.StartsWith("== Future Benefits ==", host.Run("open MyBenefitsFuturePageViewModel"));
             OnPage(vm => ((ViewModels.MyBenefitsFuturePageViewModel)vm).WCCPush(Enums.NavigationType.STORESNAVIGATION));
             Assert.StartsWith("== Stores ==", host.Run("show"));
         }

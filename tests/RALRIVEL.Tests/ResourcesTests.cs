@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using Newtonsoft.Json.Linq;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace RALRIVEL.Tests
@@ -80,11 +79,6 @@ namespace RALRIVEL.Tests
         }
 
         /// <summary>No route reaches the group page: it is resolved through its view model.</summary>
-        static string OpenGroups(AndroidHost.Host host)
-        {
-            var views = (Factories.IViewFactory)typeof(Bootstrapper).GetField("_viewFactory", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            HeadlessPlatform.Post(() => HeadlessPlatform.CurrentPage.Navigation.PushAsync(views.Resolve<DraviRia.ViewModels.BaseRALRIVELGroupResourcesPageViewModel>()));
-            return host.Run("show");
-        }
+        static string OpenGroups(AndroidHost.Host host) => host.Run("open RALRIVELGroupResourcesPageViewModel");
     }
 }
