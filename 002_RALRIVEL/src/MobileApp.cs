@@ -14,6 +14,8 @@ namespace RALRIVEL
             // The language Settings saved; -1 is the device language.
             if (Properties.TryGetValue("login.langnum", out object langNum))
                 global::Config.BaseConfiguration.LangNum = (int)langNum;
+            // The app starts at Log in, whatever the flag stored by the last run says.
+            Properties["isLoggedIn"] = "0";
             new Bootstrapper(this).Run();
         }
     }

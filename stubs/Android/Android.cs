@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Android.App;
 using Android.Content;
@@ -628,6 +629,18 @@ namespace AndroidX.Core.App
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
         {
             Android.Stub.Recorded.Add("requestPermissions " + string.Join(",", permissions) + " code=" + requestCode);
+            // Android's own dialog; its answer comes back to the activity.
+            var dialog = new Xamarin.Forms.Internals.AlertArguments("Permission", "Allow " + activity.PackageName + " to use " + string.Join(", ", permissions) + "?", "Allow", "Deny");
+            dialog.Result.Task.ContinueWith(answer =>
+            {
+                foreach (var permission in permissions)
+                {
+                    (answer.Result ? Context.GrantedPermissions : Activity.DeniedPermissions).Add(permission);
+                    (answer.Result ? Activity.DeniedPermissions : Context.GrantedPermissions).Remove(permission);
+                }
+                activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(_ => answer.Result ? Permission.Granted : Permission.Denied).ToArray());
+            }, TaskContinuationOptions.ExecuteSynchronously);
+            Xamarin.Forms.Platform.Android.HeadlessPlatform.Open(dialog);
         }
     }
 }

@@ -221,7 +221,7 @@ namespace Xamarin.Forms.Platform.Android
                 Enable(child);
         }
 
-        static void Open(object dialog)
+        internal static void Open(object dialog)
         {
             lock (Dialogs)
                 Dialogs.Add(dialog);

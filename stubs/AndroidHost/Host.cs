@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Android.Content;
@@ -19,7 +20,7 @@ namespace AndroidHost
 {
     public class Host
     {
-        public const string Help = "commands: show | type <placeholder>=<text> | tap <text> | select <picker>=<item> | open <view model> | menu | answer <button> | back | intent [key=value ...] | scan <code> | pick <file> | photo <file> | log | quit";
+        public const string Help = "commands: show | type <placeholder>=<text> | tap <text> | select <picker>=<item or MM/dd/yyyy> | open <view model> | menu | answer <button> | back | intent [key=value ...] | scan <code> | pick <file> | photo <file> | log | quit";
 
         int logged, pluginsLogged;
 
@@ -39,6 +40,8 @@ namespace AndroidHost
             var words = line.Trim().Split(new[] { ' ' }, 2);
             string verb = words[0], arg = words.Length > 1 ? words[1].Trim() : "";
             string error = null;
+            if (HeadlessPlatform.Dialogs.Count > 0 && new[] { "tap", "type", "select", "menu", "back" }.Contains(verb))
+                verb = "modal";
             switch (verb)
             {
                 case "show": break;
@@ -62,6 +65,7 @@ namespace AndroidHost
                 case "scan": error = ZXingScannerView.Current?.Scan(arg) == true ? null : "the scanner is not scanning"; break;
                 case "pick": CrossFilePicker.FileToPick = arg; break;
                 case "photo": CrossMedia.PhotoFile = arg; break;
+                case "modal": error = "answer the open alert first"; break;
                 case "log": return string.Join(Environment.NewLine, Android.Stub.Recorded.Events.Concat(Plugins.PluginLog.Entries));
                 default: error = Help; break;
             }
@@ -133,6 +137,9 @@ namespace AndroidHost
                 case Picker picker:
                     text.AppendLine($"{{{picker.Title}: {picker.SelectedItem}}}");
                     break;
+                case DatePicker date:
+                    text.AppendLine($"{{{Title(date)}: {date.Date.ToString(DateFormat, CultureInfo.InvariantCulture)}}}");
+                    break;
                 case ListView list:
                     foreach (var row in Rows(list))
                         text.AppendLine("- " + row.Item1);
@@ -193,13 +200,27 @@ namespace AndroidHost
             var input = Visible(Shown).OfType<InputView>().FirstOrDefault(v => (v as Entry)?.Placeholder == field || (v as Editor)?.Placeholder == field);
             if (input == null)
                 return "no such field: " + field;
-            input.Text = value;
+            input.Text = value.Length > input.MaxLength ? value.Substring(0, input.MaxLength) : value; // as the phone's keyboard would
             return null;
         }
+
+        const string DateFormat = "MM/dd/yyyy";
+
+        /// <summary>A date picker has no title of its own: the user reads the label just before it.</summary>
+        static string Title(DatePicker date) =>
+            date.Parent is Layout<View> layout && layout.Children.IndexOf(date) > 0 ? (layout.Children[layout.Children.IndexOf(date) - 1] as Label)?.Text : null;
 
         string Select(string arg)
         {
             int at = arg.IndexOf('=');
+            var date = Visible(Shown).OfType<DatePicker>().FirstOrDefault(p => at > 0 && Title(p) == arg.Substring(0, at));
+            if (date != null)
+            {
+                if (!DateTime.TryParseExact(arg.Substring(at + 1), DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var day))
+                    return "date as " + DateFormat;
+                date.Date = day;
+                return null;
+            }
             var picker = Visible(Shown).OfType<Picker>().FirstOrDefault(p => at > 0 && p.Title == arg.Substring(0, at));
             if (picker == null)
                 return "no such picker: " + arg;
@@ -218,8 +239,16 @@ namespace AndroidHost
             if (type == null)
                 return "no such view model: " + viewModel;
             var factory = (Factories.IViewFactory)typeof(RALRIVEL.Bootstrapper).GetField("_viewFactory", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-            var page = (Page)typeof(Factories.IViewFactory).GetMethods().First(m => m.Name == "Resolve" && m.GetParameters().Length == 1)
-                .MakeGenericMethod(type).Invoke(factory, new object[] { null });
+            Page page;
+            try
+            {
+                page = (Page)typeof(Factories.IViewFactory).GetMethods().First(m => m.Name == "Resolve" && m.GetParameters().Length == 1)
+                    .MakeGenericMethod(type).Invoke(factory, new object[] { null });
+            }
+            catch (Exception e) when (e is System.Reflection.TargetInvocationException || e is ArgumentException)
+            {
+                return "no page for " + viewModel;
+            }
             HeadlessPlatform.CurrentPage.Navigation.PushAsync(page);
             return null;
         }

@@ -1,5 +1,4 @@
 using System;
-using Xamarin.Forms;
 using Xunit;
 
 namespace RALRIVEL.Tests
@@ -38,10 +37,10 @@ namespace RALRIVEL.Tests
             var host = App.Start(agency.Url);
             host.Run("tap Sign up");
 
-            DocumentsTests.Shown<DatePicker>().Date = DateTime.Today.AddDays(1);
+            host.Run("select Birth Date=" + DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture));
             Assert.Contains("[alert] Error: Birth date cannot be future date [OK]", SignUp(host, "5077123456780003", "Reyes", "Reyes2024x", "Reyes2024x"));
             host.Run("answer OK");
-            DocumentsTests.Shown<DatePicker>().Date = new DateTime(1990, 5, 1);
+            host.Run("select Birth Date=05/01/1990");
             Assert.Contains("[alert] Error: Password and Confirm Passwords did not match [OK]", SignUp(host, "5077123456780003", "Reyes", "Reyes2024x", "Reyes2024y"));
             host.Run("answer OK");
             Assert.Contains("[alert] Error: Your password must:", SignUp(host, "5077123456780003", "Reyes", "reyes2024x", "reyes2024x"));

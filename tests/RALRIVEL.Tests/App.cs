@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Collections.Generic;
 using AndroidHost;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -61,6 +63,9 @@ namespace RALRIVEL.Tests
             Directory.CreateDirectory(dir);
             HeadlessPlatform.PropertiesPath = Path.Combine(dir, "properties");
             Xamarin.Essentials.SecureStorage.FilePath = Path.Combine(dir, "securestorage.json");
+            // The server's address as Settings saves it, for the requests of the first screen.
+            using (var file = File.Create(HeadlessPlatform.PropertiesPath))
+                new DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(file, new Dictionary<string, object> { ["ApplicationBaseURL"] = serverUrl });
             var host = new Host();
             host.Start();
             DependencyService.Get<Interfaces.IConfiguration>().ApplicationBaseURL = serverUrl;
@@ -74,6 +79,8 @@ namespace RALRIVEL.Tests
             foreach (var type in new[] { typeof(RALRIVEL.Bootstrapper), typeof(DraviRia.BaseBootstrapper), typeof(RALRIVEL.MobileAppContext), typeof(DraviRia.BaseAppContext) })
                 foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            Android.Content.Context.GrantedPermissions.Clear();
+            Android.App.Activity.DeniedPermissions.Clear();
             Set(typeof(DraviRia.Extensions.CurrentUserSingleton), "instance", null);
             DraviRia.Extensions.CurrentUserSingleton.DefaultNavigationAfterLogin = Enums.MenuType.HOME;
             Set(typeof(RALRIVEL.Config.Configuration), "_isShowingWhatsNEW", true);

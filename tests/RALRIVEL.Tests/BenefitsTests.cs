@@ -81,6 +81,13 @@ namespace RALRIVEL.Tests
             var current = host.Run("tap Current");
             // Once as remaining and once as used: a second tap adds no tiles.
             Assert.Equal(2, current.Split("Eggs, Large").Length - 1);
+
+            host.Run("tap Future");
+            host.Run("menu");
+            host.Run("tap Logout");
+            host.Run("answer Yes");
+            Open(host, "dnguyen", "Nguyen2024");
+            Assert.DoesNotContain(ShortPeriod(2), host.Run("tap Future"));
         }
 
         [Fact]
@@ -179,6 +186,8 @@ namespace RALRIVEL.Tests
             Open(host);
 
             Assert.Contains("[device] requestPermissions android.permission.CAMERA", host.Run("tap UPC Scan"));
+            Assert.StartsWith("== Benefits ==", host.Run("answer Deny"));
+            Assert.Contains("[alert] Permission: Allow ", host.Run("tap UPC Scan"));
         }
     }
 }

@@ -32,7 +32,7 @@ namespace RALRIVEL.Tests
 
         static JsonElement Documents(Agency agency) => JsonDocument.Parse(new HttpClient().GetStringAsync(agency.Url + "/documents").Result).RootElement;
 
-        /// <summary>The element of a type on the page shown, for what the host does not print (images, date pickers).</summary>
+        /// <summary>The element of a type on the page shown, for what the host does not print (images).</summary>
         internal static T Shown<T>() => All(HeadlessPlatform.CurrentPage).OfType<T>().Single();
 
         static IEnumerable<Element> All(Element element) => ((IElementController)element).LogicalChildren.SelectMany(All).Prepend(element);
@@ -47,7 +47,7 @@ namespace RALRIVEL.Tests
 
             var screen = host.Run("tap Choose a document");
             Assert.Contains("Document Name\nletter.pdf\nDocument Type\nPDF\nDocument Size\n2.0 KB\n", screen);
-            Assert.Contains("Characters remaining : -5", host.Run("type Enter a description=" + new string('d', 105)));
+            Assert.Contains("Characters remaining : 0", host.Run("type Enter a description=" + new string('d', 105)));
             host.Run("tap Submit");
 
             var document = Documents(agency).EnumerateArray().Single();

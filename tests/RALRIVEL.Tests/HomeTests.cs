@@ -30,9 +30,13 @@ namespace RALRIVEL.Tests
                 Assert.False(((BaseRootPage)Application.Current.MainPage).Master.IsVisible);
             }
 
-            host.Run("menu");
-            host.Run("tap Benefits");
-            Assert.StartsWith("== Home ==", host.Run("back"));
+            foreach (var entry in new[] { "Benefits", "Appointments" })
+            {
+                host.Run("menu");
+                host.Run("tap " + entry);
+                Assert.StartsWith("== Home ==", host.Run("back"));
+            }
+            Assert.Contains("[device] finish MainActivity", host.Run("back"));
         }
 
         [Fact]

@@ -20,6 +20,8 @@ namespace RALRIVEL.Tests
             Assert.Contains("[alert] Confirm: Would you like to logout? [Yes] [No]", host.Screen());
             Assert.StartsWith("== Log in ==", host.Run("answer Yes"));
             Assert.StartsWith("== Home ==", host.LogIn());
+            host.Run("menu");
+            Assert.Contains("[alert] Confirm: Would you like to logout?", host.Run("tap Logout"));
         }
 
         [Fact]
@@ -64,9 +66,13 @@ namespace RALRIVEL.Tests
             try
             {
                 var host = App.Start(agency.Url);
-                var whatsNew = host.LogIn();
+                var whatsNew = host.Screen();
                 Assert.Contains("- Scan a product | Scan a barcode", whatsNew);
+                Assert.DoesNotContain("Upload documents", whatsNew);
                 Assert.StartsWith("== Log in ==", host.Run("tap OK"));
+                App.Reset();
+                host = new AndroidHost.Host();
+                Assert.StartsWith("== Log in ==", host.Start());
                 Assert.StartsWith("== Home ==", host.LogIn());
 
                 Android.Content.PM.PackageManager.Installed.VersionName = "1.6";

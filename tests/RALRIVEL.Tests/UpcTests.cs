@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using AndroidHost;
@@ -6,16 +5,11 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
-using Granted = Android.Content.Context;
 
 namespace RALRIVEL.Tests
 {
-    public class UpcTests : IDisposable
+    public class UpcTests
     {
-        public UpcTests() => Granted.GrantedPermissions.Add(Android.Manifest.Permission.Camera);
-
-        public void Dispose() => Granted.GrantedPermissions.Remove(Android.Manifest.Permission.Camera);
-
         static string TapImage(Host host, string file) => host.Run("tap " + file);
 
         static string Scan(Host host, string code)
@@ -30,6 +24,8 @@ namespace RALRIVEL.Tests
             host.LogIn();
             host.Run("menu");
             host.Run("tap Benefits");
+            Assert.Contains("[alert] Permission: Allow ", host.Run("tap UPC Scan"));
+            host.Run("answer Allow");
             Assert.Contains("Place the barcode inside the frame", host.Run("tap UPC Scan"));
             return host;
         }

@@ -685,7 +685,7 @@ namespace RALRIVEL.ViewModels
                     return _futureDate1;
                 }
             }
-            set => _futureDate1 = value;
+            set { _futureDate1 = value; OnPropertyChanged("FutureDate1"); OnPropertyChanged("IsFutureDate1"); }
              
         }
 
@@ -710,7 +710,7 @@ namespace RALRIVEL.ViewModels
                     return _futureDate2;
                 }
             }
-            set => _futureDate2 = value;
+            set { _futureDate2 = value; OnPropertyChanged("FutureDate2"); OnPropertyChanged("IsFutureDate2"); }
 
         }
         private MobileBenefitList _futureMobileBenefitListDate1;

@@ -42,6 +42,18 @@ namespace ExtendedViews
         {
             _iAppContext.RootPage.NavigateToMenuPageAsync(_iAppContext.DefaultMenuType);
         }
+
+        /// <summary>
+        /// Android's back, as the first commit's pages take it: a page pushed on another goes back to it; logged in, a
+        /// section's page goes to the default menu page, and Home leaves the app.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            if (Navigation.NavigationStack.Count > 1 || this is DraviRia.Views.BaseHomePage || DraviRia.Extensions.CurrentUserSingleton.Instance.CurrentUser == null)
+                return base.OnBackButtonPressed();
+            DefaultMenuNavigation();
+            return true;
+        }
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ namespace DraviRia.Extensions
 			return false;
 		}
 
-		private static double FormatVerNum(string verNum)
+		internal static double FormatVerNum(string verNum)
 		{
 			// Builds one number from major, then minor and revision each padded to three digits.
 			// "2.5.12" gives 2005012 and "2.5" gives 2005000. Unparsable text gives 0.

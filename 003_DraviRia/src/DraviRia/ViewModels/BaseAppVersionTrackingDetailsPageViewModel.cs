@@ -9,6 +9,7 @@ using Services;
 using WCCExtensions.Interfaces;
 using WCCMobileServiceAgent.Services;
 using Xamarin.Forms;
+using static DraviRia.Extensions.ApplicationVerionValidator;
 
 namespace DraviRia.ViewModels
 {
@@ -40,9 +41,11 @@ namespace DraviRia.ViewModels
         {
             Title = BaseConfiguration.TextNewVersionAvailable[BaseConfiguration.LangNum];
             var entries = (MobileVersionInformation[])await ProcessWebServiceRequest(WebServiceRequestType.GetVersionInformation);
+            var configuration = DependencyService.Get<IConfiguration>();
             VersionInformation.Clear();
             foreach (var entry in entries ?? new MobileVersionInformation[0])
-                VersionInformation.Add(entry);
+                if (FormatVerNum(entry.AppVersion) > FormatVerNum(configuration.PreviousAppVersion) && FormatVerNum(entry.AppVersion) <= FormatVerNum(configuration.CurrentAppVersion))
+                    VersionInformation.Add(entry);
         }
     }
 }

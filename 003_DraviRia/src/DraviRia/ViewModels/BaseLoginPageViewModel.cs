@@ -25,6 +25,7 @@ namespace DraviRia.ViewModels
         public BaseLoginPageViewModel(INavigator navigator, IService service, IDialogProvider dialogProvider, IViewFactory viewFactory, IThemeManager themeManager, IAnalyticsReport analyticsReport, IAppContext appContext)
             : base(navigator, service, dialogProvider, viewFactory, themeManager, analyticsReport, appContext)
         {
+            MessagingCenter.Subscribe<string, string>("Refresh", "LoginPage", (sender, arg) => refresh());
         }
 
         public BaseLoginPageViewModel()
@@ -95,6 +96,7 @@ namespace DraviRia.ViewModels
             CurrentUserSingleton.loginType = user.UserLoginType.ToString();
             CurrentUserSingleton.CurrentLoginUserID = UserName;
             Password = null;
+            _iAppContext.IsAlertShown = false;
             _iAppContext.IsLoggedIn = true;
 
             var menuType = CurrentUserSingleton.DefaultNavigationAfterLogin;

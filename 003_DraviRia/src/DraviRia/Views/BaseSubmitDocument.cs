@@ -20,7 +20,7 @@ namespace DraviRia.Views
             details.SetBinding(IsVisibleProperty, "ExtIsVisible");
             var preview = new Image { HeightRequest = 200 };
             preview.SetBinding(Image.SourceProperty, "UploadImage");
-            var description = new Editor { HeightRequest = 100 };
+            var description = new Editor { HeightRequest = 100, MaxLength = 100 };
             description.SetBinding(Editor.TextProperty, "TextDescription");
             description.SetBinding(Editor.PlaceholderProperty, "PlaceHolderText");
             _submit.SetBinding(Button.CommandProperty, "SubmitDoc");
