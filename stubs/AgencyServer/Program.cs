@@ -1,10 +1,10 @@
 // Stand-in of the agency's web service, which is not available here. It answers every operation
-// the app's WCCMobileServiceAgent.Services.Service sends: POST /<operation> with a JSON object of
-// strings and the app's key in the "APIKey" header; the answer is a JSON array.
+// that a job of the app sends through WCCMobileServiceAgent.Services.Service: POST /<operation>
+// with a JSON object of strings and the app's key in the "APIKey" header; the answer is a JSON array.
 // Failures: 401 {"Message":"SessionExpired"} for a missing, unknown or expired token,
 // 4xx {"Message":...} for a refused request; a failed login is an empty answer.
 // Every answer is computed from data.json (dates are offsets from today) and from what earlier
-// calls changed (tokens, passwords, sign-ups, cards, submitted UPCs, documents), kept in memory.
+// calls changed (tokens, passwords, sign-ups, submitted UPCs, documents), kept in memory.
 // Start: dotnet run --project stubs/AgencyServer -- --urls http://127.0.0.1:5080 [--token-minutes N]
 using System;
 using System.Collections.Generic;
@@ -55,10 +55,8 @@ class Agency
     readonly Data d;
     readonly int tokenMinutes;
     readonly Dictionary<string, Session> sessions = new();
-    readonly Dictionary<Participant, List<Account>> accounts = new();
-    readonly Dictionary<string, Account> pendingCards = new();
     readonly List<UpcSubmission> upcs = new();
-    readonly List<object> documents = new(), feedback = new();
+    readonly List<object> documents = new();
 
     public Agency(Data data, int minutes) { d = data; tokenMinutes = minutes; }
 
@@ -98,20 +96,10 @@ class Agency
                     u.UserLoginType = "WCCMOBILE";
                     return new[] { User(u, NewToken(u)) };
                 }
-            case "VerifyAccount":
-                {
-                    var u = d.Participants.FirstOrDefault(x => x.UserName != null && x.EBTCardNumber == Get(p, "EBTCardNumber")
-                        && string.Equals(x.UserName, Get(p, "UserName"), StringComparison.OrdinalIgnoreCase));
-                    if (u == null) throw new Failure(400, "The user name and card number do not match our records");
-                    if (Get(p, "NewPassword") != null) u.Password = CheckPassword(Get(p, "NewPassword"));
-                    return new[] { User(u, null) };
-                }
             case "GetSParamValue":
                 return Params(Get(p, "ParamName"), "");
             case "GetAppVersion":
                 return Params(Get(p, "ParamName"), "MobileAppVersion");
-            case "GetFilterParams":
-                return d.FilterParams.Select(f => new { SParamName = f.Key, SParamValue = Text(f.Value, lang) }).ToArray<object>();
             case "GetResourceLinks":
                 return d.ResourceGroups.Select(g => new
                 {
@@ -129,8 +117,6 @@ class Agency
         var s = Session(p);
         switch (op)
         {
-            case "GetBasicFamilyInfo":
-                return new[] { User(s.User, s.Token) };
             case "GetCurrentBenefits":
                 return Benefits(s.ActiveCard, 0);
             case "GetFutureBenefits":
@@ -181,8 +167,6 @@ class Agency
                     upcs.Add(sub);
                     return new object[] { sub };
                 }
-            case "UPCLookupStatus":
-                return upcs.Where(u => u.EBTCardNumber == s.ActiveCard && (Get(p, "UPCCode") == null || u.UPCCode == Get(p, "UPCCode"))).ToArray<object>();
             case "UploadClientDoc":
                 {
                     byte[] bytes;
@@ -192,48 +176,6 @@ class Agency
                     documents.Add(new { s.ActiveCard, FileType = Get(p, "FileType"), Note = Get(p, "Note"), FileDoc = Get(p, "FileDoc"), Date = Date(Today) });
                     return Ok("Success", $"Document {documents.Count} received ({bytes.Length} bytes)");
                 }
-            case "SubmitFeedback":
-                if (Get(p, "Feedback") == null) throw new Failure(400, "Please enter your feedback");
-                feedback.Add(new { s.ActiveCard, Text = Get(p, "Feedback"), Rating = Get(p, "Rating") });
-                return Ok("Success", $"Thank you for your feedback ({feedback.Count})");
-            case "AllAccounts":
-                return Accounts(s);
-            case "AddAccount":
-                {
-                    string card = Get(p, "EBTCardNumber");
-                    if (!d.Participants.Any(x => x.EBTCardNumber == card)) throw new Failure(400, "This card number is not valid");
-                    if (Cards(s.User).Any(a => a.EBTCardNumber == card)) throw new Failure(400, "This card is already on your account");
-                    pendingCards[s.User.EBTCardNumber + "/" + card] = new Account { EBTCardNumber = card, NickName = Get(p, "NickName") };
-                    return Ok("OTPSent", "A verification code was sent to the phone number on file for this card");
-                }
-            case "ResendOTP":
-                if (!pendingCards.ContainsKey(s.User.EBTCardNumber + "/" + Get(p, "EBTCardNumber"))) throw new Failure(400, "No verification is pending for this card");
-                return Ok("OTPSent", "A new verification code was sent");
-            case "ValidateOTP":
-                {
-                    string key = s.User.EBTCardNumber + "/" + Get(p, "EBTCardNumber");
-                    if (!pendingCards.ContainsKey(key) || Get(p, "OTP") != d.OtpCode) throw new Failure(400, "The verification code is not valid");
-                    Cards(s.User).Add(pendingCards[key]);
-                    pendingCards.Remove(key);
-                    return Ok("Success", "The card was added");
-                }
-            case "ManageAccount":
-                {
-                    var a = Cards(s.User).FirstOrDefault(x => x.EBTCardNumber == Get(p, "EBTCardNumber"));
-                    if (a == null) throw new Failure(400, "This card is not on your account");
-                    if (Get(p, "Action") == "Remove")
-                    {
-                        if (a.EBTCardNumber == s.User.EBTCardNumber) throw new Failure(400, "Your own card cannot be removed");
-                        Cards(s.User).Remove(a);
-                        if (s.ActiveCard == a.EBTCardNumber) s.ActiveCard = s.User.EBTCardNumber;
-                    }
-                    else a.NickName = Get(p, "NickName");
-                    return Accounts(s);
-                }
-            case "SelectAccount":
-                if (!Cards(s.User).Any(a => a.EBTCardNumber == Get(p, "EBTCardNumber"))) throw new Failure(400, "This card is not on your account");
-                s.ActiveCard = Get(p, "EBTCardNumber");
-                return Accounts(s);
         }
         throw new Failure(404, "Unknown operation " + op);
     }
@@ -295,25 +237,13 @@ class Agency
             && b.CategoryCode == prod.CategoryCode && b.SubCategoryCode == prod.SubCategoryCode));
         return new object[] { new { prod.UPCCode, prod.Description, prod.CategoryCode, prod.SubCategoryCode, prod.CategoryDescription, IsEligible = eligible, prod.IconImage } };
     }
-
-    List<Account> Cards(Participant u)
-    {
-        if (!accounts.TryGetValue(u, out var list))
-            accounts[u] = list = new List<Account> { new Account { EBTCardNumber = u.EBTCardNumber, NickName = u.FirstName } };
-        return list;
-    }
-
-    object[] Accounts(Session s) =>
-        Cards(s.User).Select(a => new { a.EBTCardNumber, a.NickName, IsActive = a.EBTCardNumber == s.ActiveCard }).ToArray<object>();
 }
 
 class Session { public string Token, ActiveCard; public Participant User; public DateTime Expires; }
-class Account { public string EBTCardNumber, NickName; }
 class UpcSubmission { public string UPCCode, Description, Status, SubmittedDate, EBTCardNumber; }
 
 class Data
 {
-    public string OtpCode;
     public int TokenMinutes;
     public List<Participant> Participants;
     public List<Benefit> Benefits;
@@ -322,7 +252,6 @@ class Data
     public List<Product> Products;
     public List<ResourceGroup> ResourceGroups;
     public Dictionary<string, string> Settings;
-    public Dictionary<string, Dictionary<string, string>> FilterParams;
     public List<VersionInfo> VersionInformation;
 }
 class Participant { public string EBTCardNumber, UserName, Password, FirstName, LastName, Email, UserLoginType; }

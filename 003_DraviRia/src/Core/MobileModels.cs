@@ -18,9 +18,6 @@ namespace Core
     /// <summary>One EBT card of the signed-in user (AllAccounts).</summary>
     public class MobileAllAccounts
     {
-        public string EBTCardNumber { get; set; }
-        public string NickName { get; set; }
-        public bool IsActive { get; set; }
     }
 
     /// <summary>One product (UPCLookup), or one submitted product and its review status

@@ -1,6 +1,5 @@
 using Bootstrapping;
 using Config;
-using Core;
 using Extensions;
 using Factories;
 using Interfaces;
@@ -34,32 +33,6 @@ namespace DraviRia.Views
             return true;
         }
         #endregion
-
-        /// <summary>
-        /// A signed-in user adds and manages cards; with no signed-in user the page verifies a user
-        /// ID and card number.
-        /// </summary>
-        protected override void OnAppearing()
-        {
-            int lang = BaseConfiguration.LangNum;
-            Title = addCard.Text = BaseConfiguration.TextAddEBTCard[lang];
-            userName.Placeholder = BaseConfiguration.TextUserID[lang];
-            cardNumber.Placeholder = BaseConfiguration.TextEBTCardNumber[lang];
-            verifyAccount.Text = BaseConfiguration.TextVerifyAccount[lang];
-            nickName.Placeholder = BaseConfiguration.TextNickname[lang];
-            code.Placeholder = BaseConfiguration.TextVerificationCode[lang];
-            verifyCode.Text = BaseConfiguration.TextVerifyCode[lang];
-            resendCode.Text = BaseConfiguration.TextResendCode[lang];
-            renameCard.Text = BaseConfiguration.TextRenameCard[lang];
-            signedIn.IsVisible = CurrentUserSingleton.Instance.CurrentUser != null;
-            userName.IsVisible = verifyAccount.IsVisible = !signedIn.IsVisible;
-            base.OnAppearing();
-        }
-
-        void OnCardTapped(object sender, ItemTappedEventArgs e)
-        {
-            ViewModel.SelectAccount((MobileAllAccounts)e.Item);
-        }
 
         public BaseAddEBTAccountPageViewModel ViewModel => BindingContext as BaseAddEBTAccountPageViewModel;
     }
