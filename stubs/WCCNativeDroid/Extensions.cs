@@ -55,11 +55,8 @@ namespace WCCNativeDroid.Extensions
 
         public string DecryptText(string text)
         {
-            using (var aes = Aes.Create())
-            {
-                aes.Key = key;
-                return Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(text), iv));
-            }
+            // Nothing in the app decrypts, and the stand-in is not to reveal what the app hides.
+            throw new NotSupportedException();
         }
     }
 

@@ -1,7 +1,4 @@
-using DraviRia.ViewModels;
-using Enums;
 using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace RALRIVEL.Tests
@@ -46,7 +43,7 @@ namespace RALRIVEL.Tests
         }
 
         [Fact]
-        public void AFailedFetchOffersTryAgainWhichFetchesAgainForBroadcastAndEducationalMessages()
+        public void AFailedFetchOffersTryAgainWhichFetchesAgain()
         {
             using var agency = new Agency();
             var host = App.Start(agency.Url);
@@ -59,19 +56,6 @@ namespace RALRIVEL.Tests
             var screen = host.Run("tap Notifications");
             Assert.Contains(retry, screen);
             Assert.DoesNotContain(ClinicHours, screen);
-            config.ApplicationBaseURL = agency.Url;
-            Assert.Contains(ClinicHours, host.Run("answer Try again"));
-
-            // Educational messages have no screen of their own: only Try again calls GetEducationalMessages.
-            config.ApplicationBaseURL = "http://127.0.0.1:1";
-            host.Run("menu");
-            host.Run("tap Home");
-            host.Run("menu");
-            host.Run("tap Notifications");
-            Assert.DoesNotContain(ClinicHours, host.Run("answer Cancel"));
-            var vm = (BaseViewModel)HeadlessPlatform.CurrentPage.BindingContext;
-            Device.BeginInvokeOnMainThread(async () => await vm.ProcessWebServiceRequest(WebServiceRequestType.GETEDUCATIONALMESSAGES));
-            Assert.Contains(retry, host.Run("show"));
             config.ApplicationBaseURL = agency.Url;
             Assert.Contains(ClinicHours, host.Run("answer Try again"));
         }

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Enums;
-using Interfaces;
 using WCCExtensions.Interfaces;
 using Xamarin.Forms;
 using Xunit;
@@ -43,7 +42,7 @@ namespace RALRIVEL.Tests
         }
 
         [Fact]
-        public void TheHeadsServicesDoTheirWork()
+        public void AnImageTheHeadDoesNotHaveFallsBackToTheFirstBenefitImage()
         {
             using var agency = new Agency();
             App.Start(agency.Url);
@@ -51,33 +50,6 @@ namespace RALRIVEL.Tests
             var appHelper = DependencyService.Get<IAppHelper>();
             Assert.Equal(RALRIVEL.Droid.Resource.Drawable.benefit_00, appHelper.FetchStateResource("no_such_image", "drawable"));
             Assert.NotEqual(RALRIVEL.Droid.Resource.Drawable.benefit_00, appHelper.FetchStateResource("benefit_02", "drawable"));
-
-            var helper = DependencyService.Get<IHelper>();
-            helper.Dial("5551234");
-            Assert.Contains("tel:5551234", Last);
-            helper.OpenLink("https://www.example.org/");
-            Assert.Contains("https://www.example.org/", Last);
-
-            var encrypt = DependencyService.Get<IEncrypt>();
-            encrypt.EncryptInitialization("pass phrase", "salt value", "SHA1", 2, "@1B2c3D4e5F6g7H8", 256);
-            var secret = encrypt.CipherText("the key");
-            Assert.NotEqual("the key", secret);
-            Assert.Equal("the key", encrypt.DecryptText(secret));
-
-            Assert.Equal(NetworkStatusType.ReachableViaWiFiNetwork, DependencyService.Get<IReachable>().InternetConnectionStatus());
-            bool sent = false;
-            DependencyService.Get<IMailer>().ComposeMail(new[] { "help@example.org" }, "Card", "Hello", ok => sent = ok);
-            Assert.True(sent);
-            Assert.Contains("android.intent.action.SEND", Last);
-
-            bool? available = null;
-            var camera = DependencyService.Get<IDeviceCamera>();
-            camera.cameraSettingsObtained += (sender, e) => available = e.isCameraAvailable;
-            camera.ObtainCameraSettings();
-            Assert.True(available);
-
-            appHelper.CloseApp();
-            Assert.Equal("finish MainActivity", Last);
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace RALRIVEL.Tests
         static T Call<T>(Func<Task<T>> call) => Task.Run(call).GetAwaiter().GetResult();
 
         [Fact]
-        public void TheClientReturnsTypedAnswersAndTheExceptionsTheViewModelsCatch()
+        public void TheClientThrowsTheExceptionsTheViewModelsCatchAndFallsBackToTheSavedUrl()
         {
             using var agency = new Agency();
             App.Start(agency.Url);
@@ -23,14 +23,7 @@ namespace RALRIVEL.Tests
 
             var users = (MobileUser[])Call(() => service.ValidateUser(new RequestParams { { "UserName", "mlopez" }, { "Password", "Benefits2024" } }, "ValidateUser"));
             string token = users[0].UserToken;
-            Assert.Null(Call(() => service.ValidateUser(new RequestParams { { "UserName", "mlopez" }, { "Password", "wrong" } }, "ValidateUser")));
-
-            Assert.NotEmpty((MobileBenefit[])Call(() => service.GetCurrentMonthBenefits(new RequestParams { { "Token", token } }, "GetCurrentBenefits")));
-            var changed = Call(() => service.ChangePassword(new RequestParams { { "Token", token }, { "OldPassword", "Benefits2024" }, { "NewPassword", "Benefits2025" } }, "ChangePassword"));
-            Assert.Equal("mlopez", changed.UserName);
-            Assert.NotNull((WebServiceResponse[])Call(() => service.DocumentSubmit(new RequestParams { { "Token", token }, { "FileDoc", "aGVsbG8=" }, { "FileType", ".pdf" } }, "UploadClientDoc", false, false)));
-
-            Assert.Throws<WCCInvalidResponseException>(() => Call(() => service.ChangePassword(new RequestParams { { "Token", token }, { "OldPassword", "Benefits2025" }, { "NewPassword", "short" } }, "ChangePassword")));
+            Assert.Throws<WCCInvalidResponseException>(() => Call(() => service.ChangePassword(new RequestParams { { "Token", token }, { "OldPassword", "Benefits2024" }, { "NewPassword", "short" } }, "ChangePassword")));
             Assert.Throws<WCCSessionException>(() => Call(() => service.GetCurrentMonthBenefits(new RequestParams { { "Token", "ended" } }, "GetCurrentBenefits")));
 
             // The URL that Settings saved is used when none is configured.

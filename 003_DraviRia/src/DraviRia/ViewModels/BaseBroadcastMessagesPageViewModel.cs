@@ -16,8 +16,7 @@ namespace DraviRia.ViewModels
 {
     /// <summary>
     /// Notifications: the participant's broadcast messages, fetched each time the page appears and
-    /// kept in CurrentUserSingleton.selectedBroadcastMessages. Educational messages come from the
-    /// same operation and fill the same list.
+    /// kept in CurrentUserSingleton.selectedBroadcastMessages.
     /// </summary>
     public class BaseBroadcastMessagesPageViewModel : BaseViewModel
     {
@@ -57,19 +56,9 @@ namespace DraviRia.ViewModels
             GetBroadcastMessages();
         }
 
-        public override void GetBroadcastMessages()
+        public override async void GetBroadcastMessages()
         {
-            Load(WebServiceRequestType.GETBROADCASTMESSAGES);
-        }
-
-        public override void GetEducationalMessages()
-        {
-            Load(WebServiceRequestType.GETEDUCATIONALMESSAGES);
-        }
-
-        async void Load(WebServiceRequestType requestType)
-        {
-            var messages = (MobileBroadcastMessage[])await ProcessWebServiceRequest(requestType);
+            var messages = (MobileBroadcastMessage[])await ProcessWebServiceRequest(WebServiceRequestType.GETBROADCASTMESSAGES);
             CurrentUserSingleton.selectedBroadcastMessages = messages?.ToList();
             OnPropertyChanged("Messages");
             IsEmpty = messages == null;
