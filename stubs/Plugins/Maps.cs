@@ -30,10 +30,6 @@ namespace Xamarin.Forms.Maps
     public readonly record struct Distance(double Meters)
     {
         const double MetersPerMile = 1609.344;
-        public double Kilometers => Meters / 1000;
-        public double Miles => Meters / MetersPerMile;
-        public static Distance FromMeters(double meters) => new Distance(meters);
-        public static Distance FromKilometers(double kilometers) => new Distance(kilometers * 1000);
         public static Distance FromMiles(double miles) => new Distance(miles * MetersPerMile);
     }
 
@@ -51,7 +47,6 @@ namespace Xamarin.Forms.Maps
         public Position Center { get; }
         public double LatitudeDegrees { get; }
         public double LongitudeDegrees { get; }
-        public Distance Radius => new Distance(Math.Min(LatitudeDegrees, LongitudeDegrees * Math.Cos(Center.Latitude * Math.PI / 180)) * MetersPerDegree / 2);
 
         public static MapSpan FromCenterAndRadius(Position center, Distance radius)
         {
@@ -60,11 +55,8 @@ namespace Xamarin.Forms.Maps
         }
     }
 
-    public enum PinType { Generic, Place, SavedPin, SearchResult }
-
     public class Pin
     {
-        public PinType Type { get; set; }
         public Position Position { get; set; }
         public string Label { get; set; }
         public string Address { get; set; }
@@ -72,12 +64,8 @@ namespace Xamarin.Forms.Maps
 
     public class Map : View
     {
-        public Map() { }
-        public Map(MapSpan region) { MoveToRegion(region); }
-
         public IList<Pin> Pins { get; } = new ObservableCollection<Pin>();
         public MapSpan VisibleRegion { get; private set; }
-        public bool IsShowingUser { get; set; }
 
         public void MoveToRegion(MapSpan mapSpan) => VisibleRegion = mapSpan ?? throw new ArgumentNullException(nameof(mapSpan));
     }

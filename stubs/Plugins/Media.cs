@@ -45,8 +45,6 @@ namespace Plugin.Media
     public class MediaImplementation
     {
         public bool IsCameraAvailable { get; private set; }
-        public bool IsTakePhotoSupported => true;
-        public bool IsPickPhotoSupported => true;
 
         public Task<bool> Initialize()
         {

@@ -1,4 +1,3 @@
-using System.Reflection;
 using Xamarin.Forms;
 using Xunit;
 

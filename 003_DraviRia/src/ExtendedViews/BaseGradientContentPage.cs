@@ -12,9 +12,6 @@ namespace ExtendedViews
     {
         protected IAppContext _iAppContext;
 
-        public Color StartColor { get; set; }
-        public Color EndColor { get; set; }
-
         public BaseGradientContentPage()
         {
         }
@@ -49,8 +46,8 @@ namespace ExtendedViews
     /// </summary>
     public class BaseGradientContentPage2 : BaseGradientContentPage
     {
-        public static new Color StartColor;
-        public static new Color EndColor;
+        public static Color StartColor;
+        public static Color EndColor;
 
         public BaseGradientContentPage2()
         {

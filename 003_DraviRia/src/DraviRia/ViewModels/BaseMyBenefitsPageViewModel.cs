@@ -1,11 +1,9 @@
-using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Factories;
 using Interfaces;
 using Services;
 using WCCExtensions.Interfaces;
 using WCCMobileServiceAgent.Services;
-using Xamarin.Forms;
 
 namespace DraviRia.ViewModels
 {

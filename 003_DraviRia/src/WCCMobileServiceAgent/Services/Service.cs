@@ -20,10 +20,6 @@ namespace WCCMobileServiceAgent.Services
     /// </summary>
     public class Service : IService
     {
-        public static class ExistingLead
-        {
-        }
-
         // TLS certificates are checked by the callback the platform registers, if any.
         static readonly HttpClient _client = new HttpClient(new HttpClientHandler
         {
