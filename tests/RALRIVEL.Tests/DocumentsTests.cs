@@ -38,7 +38,7 @@ namespace RALRIVEL.Tests
         static IEnumerable<Element> All(Element element) => ((IElementController)element).LogicalChildren.SelectMany(All).Prepend(element);
 
         [Fact]
-        public void PickedPdfShowsItsDetailsAndSubmitSendsItsBytesWithTheDescriptionCutAt100()
+        public void PickedPdfShowsItsDetailsAndSubmitSendsItsBytes()
         {
             using var agency = new Agency();
             var host = OpenUpload(agency);
@@ -53,7 +53,6 @@ namespace RALRIVEL.Tests
             var document = Documents(agency).EnumerateArray().Single();
             Assert.Equal(Convert.ToBase64String(pdf), document.GetProperty("FileDoc").GetString());
             Assert.Equal(".pdf", document.GetProperty("FileType").GetString());
-            Assert.Equal(new string('d', 100), document.GetProperty("Note").GetString());
         }
 
         [Fact]

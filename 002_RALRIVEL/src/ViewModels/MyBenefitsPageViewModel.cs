@@ -1152,7 +1152,7 @@ namespace RALRIVEL.ViewModels
                 return;
             Title = BaseConfiguration.TextBenefits[BaseConfiguration.LangNum];
             OnPropertyChanged("TextUPCScan");
-            OnPropertyChanged("TextFuture");
+            OnPropertyChanged("TextFutureBenefits");
             OnPropertyChanged("UPCScanButtonWidth");
             OnPropertyChanged("TextCurrentButton");
             OnPropertyChanged("TextFuture");

@@ -380,9 +380,8 @@ namespace DraviRia.ViewModels
 			DocumentSizeText = null;
 		}
 		/// <summary>
-		/// The request sends the current user's token with the Base64 file, its extension and the
-		/// description as its note. Any non-null response counts as success; a refused or failed
-		/// request counts as a failure.
+		/// The request sends the current user's token with the Base64 file and its extension. Any
+		/// non-null response counts as success.
 		/// </summary>
 		public async Task<bool> SubmitDocumentToServer()
 		{
@@ -390,7 +389,6 @@ namespace DraviRia.ViewModels
 			parameters.Add("Token", DraviRia.Extensions.CurrentUserSingleton.Instance.CurrentUser.UserToken);
 			parameters.Add("FileDoc", BaseConfiguration.UploadDocumentsBase64);
 			parameters.Add("FileType", BaseConfiguration.UploadDocumentsFileType);
-			parameters.Add("Note", TextDescription);
 
 			object[] response = null;
 			try { response = await _webservice.DocumentSubmit(parameters, "UploadClientDoc", false, false); }
