@@ -1,4 +1,5 @@
 using WCCExtensions.Interfaces;
+[assembly: Xamarin.Forms.Dependency(typeof(Config.BaseAnalyticsReport))]
 namespace Config
 {
     public class BaseAnalyticsReport : IAnalyticsReport

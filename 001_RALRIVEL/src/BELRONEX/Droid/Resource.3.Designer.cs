@@ -1,4 +1,4 @@
-[assembly: global::Android.Runtime.ResourceDesignerAttribute("BELRONEX.Droid.Resource", IsApplication=true)]
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("RALRIVEL.Droid.Resource", IsApplication=true)]
 
 namespace RALRIVEL.Droid
 {

@@ -1,0 +1,6 @@
+namespace RALRIVEL.Config
+{
+    public class Menu : global::Config.BaseMenu
+    {
+    }
+}
