@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using AndroidHost;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 using Granted = Android.Content.Context;
 
