@@ -1,4 +1,3 @@
-using System.Windows.Input;
 using Config;
 using DraviRia.Extensions;
 using Enums;

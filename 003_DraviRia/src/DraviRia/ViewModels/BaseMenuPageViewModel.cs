@@ -1,4 +1,3 @@
-using System.Windows.Input;
 using Factories;
 using Interfaces;
 using Services;
