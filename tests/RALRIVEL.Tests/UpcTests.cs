@@ -1,9 +1,7 @@
-using System.Collections.Generic;
 using System.Linq;
 using AndroidHost;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace RALRIVEL.Tests
