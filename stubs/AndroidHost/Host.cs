@@ -41,7 +41,7 @@ namespace AndroidHost
             string verb = words[0], arg = words.Length > 1 ? words[1].Trim() : "";
             string error = null;
             if (HeadlessPlatform.Dialogs.Count > 0 && new[] { "tap", "type", "select", "menu", "back" }.Contains(verb))
-                verb = "modal";
+                return "! answer the open alert first" + Environment.NewLine + Settle();
             switch (verb)
             {
                 case "show": break;
@@ -65,7 +65,6 @@ namespace AndroidHost
                 case "scan": error = ZXingScannerView.Current?.Scan(arg) == true ? null : "the scanner is not scanning"; break;
                 case "pick": CrossFilePicker.FileToPick = arg; break;
                 case "photo": CrossMedia.PhotoFile = arg; break;
-                case "modal": error = "answer the open alert first"; break;
                 case "log": return string.Join(Environment.NewLine, Android.Stub.Recorded.Events.Concat(Plugins.PluginLog.Entries));
                 default: error = Help; break;
             }
@@ -208,7 +207,7 @@ namespace AndroidHost
 
         /// <summary>A date picker has no title of its own: the user reads the label just before it.</summary>
         static string Title(DatePicker date) =>
-            date.Parent is Layout<View> layout && layout.Children.IndexOf(date) > 0 ? (layout.Children[layout.Children.IndexOf(date) - 1] as Label)?.Text : null;
+            date.Parent is Layout<View> layout && layout.Children.IndexOf(date) is int at && at > 0 ? (layout.Children[at - 1] as Label)?.Text : null;
 
         string Select(string arg)
         {

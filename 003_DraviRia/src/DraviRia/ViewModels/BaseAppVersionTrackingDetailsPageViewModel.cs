@@ -42,9 +42,10 @@ namespace DraviRia.ViewModels
             Title = BaseConfiguration.TextNewVersionAvailable[BaseConfiguration.LangNum];
             var entries = (MobileVersionInformation[])await ProcessWebServiceRequest(WebServiceRequestType.GetVersionInformation);
             var configuration = DependencyService.Get<IConfiguration>();
+            double previous = FormatVerNum(configuration.PreviousAppVersion), installed = FormatVerNum(configuration.CurrentAppVersion);
             VersionInformation.Clear();
             foreach (var entry in entries ?? new MobileVersionInformation[0])
-                if (FormatVerNum(entry.AppVersion) > FormatVerNum(configuration.PreviousAppVersion) && FormatVerNum(entry.AppVersion) <= FormatVerNum(configuration.CurrentAppVersion))
+                if (FormatVerNum(entry.AppVersion) > previous && FormatVerNum(entry.AppVersion) <= installed)
                     VersionInformation.Add(entry);
         }
     }
