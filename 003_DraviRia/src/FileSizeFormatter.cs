@@ -7,8 +7,8 @@ public static class FileSizeFormatter
     {
         int counter = 0;
         decimal number = (decimal)bytes;
-        // Scales up once the rounded quotient reaches 1, so 600 bytes gives "0.6 KB".
-        while (Math.Round(number / 1024) >= 1)
+        // Scales up once the rounded quotient reaches 1, so 600 bytes gives "0.6 KB", up to PB.
+        while (Math.Round(number / 1024) >= 1 && counter < suffixes.Length - 1)
         {
             number /= 1024;
             counter++;

@@ -173,7 +173,7 @@ class Agency
                     try { bytes = Convert.FromBase64String(Get(p, "FileDoc") ?? ""); }
                     catch (FormatException) { bytes = new byte[0]; }
                     if (bytes.Length == 0) throw new Failure(400, "The document is empty or not valid");
-                    documents.Add(new { s.ActiveCard, FileType = Get(p, "FileType"), FileDoc = Get(p, "FileDoc"), Date = Date(Today) });
+                    documents.Add(new { s.ActiveCard, FileType = Get(p, "FileType"), Note = Get(p, "Note"), FileDoc = Get(p, "FileDoc"), Date = Date(Today) });
                     return Ok("Success", $"Document {documents.Count} received ({bytes.Length} bytes)");
                 }
         }

@@ -83,7 +83,7 @@ namespace RALRIVEL.Tests
             Android.App.Activity.DeniedPermissions.Clear();
             Set(typeof(DraviRia.Extensions.CurrentUserSingleton), "instance", null);
             DraviRia.Extensions.CurrentUserSingleton.DefaultNavigationAfterLogin = Enums.MenuType.HOME;
-            Set(typeof(RALRIVEL.Config.Configuration), "_isShowingWhatsNEW", true);
+            Set(typeof(RALRIVEL.Config.Configuration), "_isShowingWhatsNEW", false);
             Set(typeof(RALRIVEL.Config.Configuration), "_lastCheckedApplicationVersionDate", DateTime.MinValue);
             global::Config.BaseConfiguration._langNum = -1;
             global::Config.BaseConfiguration.EffDateCode = "0";

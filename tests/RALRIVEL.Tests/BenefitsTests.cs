@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using AndroidHost;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -41,6 +42,9 @@ namespace RALRIVEL.Tests
         }
 
         static void OnPage(Action<object> action) => HeadlessPlatform.Post(() => action(HeadlessPlatform.CurrentPage.BindingContext));
+
+        /// <summary>The handlers of the view model's static list-change event.</summary>
+        static int Listeners => ((Delegate)typeof(ViewModels.MyBenefitsPageViewModel).GetField("OnBenefitListChange", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetInvocationList().Length;
 
         static string ServerUrl { set { DependencyService.Get<Interfaces.IConfiguration>().ApplicationBaseURL = value; } }
 
@@ -88,6 +92,13 @@ namespace RALRIVEL.Tests
             host.Run("answer Yes");
             Open(host, "dnguyen", "Nguyen2024");
             Assert.DoesNotContain(ShortPeriod(2), host.Run("tap Future"));
+
+            // The first list of this start is a future month: no current benefits.
+            host = App.Start(agency.Url);
+            Assert.Contains("No benefits are available", Open(host, "kpatel", "Patel2024"));
+            future = host.Run("tap Future");
+            Assert.Contains(Header(1), future);
+            Assert.Contains(Lines("12.4 oz", "9", "Infant Formula, Powder"), future);
         }
 
         [Fact]
@@ -130,8 +141,13 @@ namespace RALRIVEL.Tests
             using var agency = new Agency();
             var host = App.Start(agency.Url);
             Open(host);
+            var shown = Listeners;
 
             ServerUrl = "http://127.0.0.1:1";
+            host.Run("menu");
+            host.Run("tap Home");
+            // The page left holds no handler, and takes one again when it is back.
+            Assert.Equal(shown - 1, Listeners);
             Assert.Contains(Lines("12 oz or more", "24", "Breakfast Cereal"), Reopen(host));
 
             DraviRia.Extensions.CurrentUserSingleton.Instance.CurrentUser.NextRetrieveDateTime = DateTime.Now.AddSeconds(-1);

@@ -73,6 +73,7 @@ namespace RALRIVEL.Tests
             var document = Documents(agency).EnumerateArray().Single();
             Assert.Equal(Convert.ToBase64String(png), document.GetProperty("FileDoc").GetString());
             Assert.Equal(".png", document.GetProperty("FileType").GetString());
+            Assert.Equal("Pay stub", document.GetProperty("Note").GetString());
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace RALRIVEL.Config
         static string _applicationBaseURL;
         static string _webServiceAPIKey;
         static string _appVersion;
-        static bool _isShowingWhatsNEW = true;
+        static bool _isShowingWhatsNEW;
         static DateTime _lastCheckedApplicationVersionDate;
         static string _minimumSupportedAppVersion;
         static string _latestSupportedAppVersion;

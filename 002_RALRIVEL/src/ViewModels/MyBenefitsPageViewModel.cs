@@ -508,6 +508,7 @@ namespace RALRIVEL.ViewModels
                 _benefitItems = value;
 
                 OnPropertyChanged("BenefitItems");
+                OnPropertyChanged("IsEmpty");
             }
         }
 
@@ -1649,9 +1650,9 @@ namespace RALRIVEL.ViewModels
                         CurrentYear = $"{CurrentBenefitsDate.Value.Year}";
                         CurrentUserSingleton.Instance.CurrentUser.isFutureDateSelect = false;
                         CurrentUserSingleton.Instance.CurrentUser.isSetCurrentBenefitDate = true;
+                        IsFutureBenefitsBusy = true;
                         GetFutureData(mobileFutureDate2Benefits);
                         FutureDate1Active = false;
-                        IsFutureBenefitsBusy = true;
                         IsFutureBenefitMonthsBusy = false;
                     }
                 }
@@ -1668,10 +1669,10 @@ namespace RALRIVEL.ViewModels
                     CurrentUserSingleton.Instance.CurrentUser.isFutureDateSelect = false;
                     CurrentUserSingleton.Instance.CurrentUser.isSetCurrentBenefitDate = true;
                     // Passing the data already fetched in the loop lets GetFutureData skip a
-                    // second request for this month.
+                    // second request for this month; it clears the busy flag when done.
+                    IsFutureBenefitsBusy = true;
                     GetFutureData(mobileFutureDate1Benefits);
                     FutureDate1Active = true;
-                    IsFutureBenefitsBusy = true;
                     IsFutureBenefitMonthsBusy = false;
                 }
             }
@@ -1693,6 +1694,8 @@ namespace RALRIVEL.ViewModels
         {
             List<MobileBenefit> responseList = null;
             MobileBenefit[] response = null;
+            // The first list of a session can be a future month when the current one was empty.
+            Items2 = Items2 ?? new BenefitINewtemList(new List<MobileBenefit>());
             if (Items2 != null)
             {
                 if (Items2.Items != null)

@@ -115,7 +115,7 @@ namespace RALRIVEL.Views
             });
                 
                 // OnListChanged is a static event on the view model type. This subscription is
-                // made once per page instance, in the constructor.
+                // made in the constructor and again each time the page appears; leaving removes it.
                 MyBenefitsPageViewModel.OnListChanged += OnListChanged;
             this.BindingContextChanged += (sender, e) =>
             {
@@ -355,10 +355,23 @@ namespace RALRIVEL.Views
             return true;
         }
 
+        protected override void OnAppearing()
+        {
+            // The static events hold the page only while it is shown; the list change that the
+            // refresh raises rebuilds the tiles.
+            MyBenefitsPageViewModel.OnListChanged -= OnListChanged;
+            MyBenefitsPageViewModel.OnListChanged += OnListChanged;
+            MyBenefitsPageViewModel.OnBenefitListChange -= OnLessonsListChanged;
+            MyBenefitsPageViewModel.OnBenefitListChange += OnLessonsListChanged;
+            base.OnAppearing();
+        }
+
         protected override void OnDisappearing()
         {
             // The tiles are dropped when the page leaves the screen. They come back only when the
             // next benefit list change rebuilds them.
+            MyBenefitsPageViewModel.OnListChanged -= OnListChanged;
+            MyBenefitsPageViewModel.OnBenefitListChange -= OnLessonsListChanged;
             base.OnDisappearing();
             this.BaseLayoutB.Children.Clear();
             this.BaseLayoutR.Children.Clear();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 
@@ -23,6 +24,11 @@ namespace Config
         /// registered when this object is built.
         /// </summary>
         private string applicationName;
+
+        /// <summary>
+        /// One SetValue at a time reads, changes and saves the account, so none drops another's key.
+        /// </summary>
+        private static readonly SemaphoreSlim saveGate = new SemaphoreSlim(1, 1);
 
         #endregion
 
@@ -66,25 +72,33 @@ namespace Config
                 applicationName = iConfiguration.ApplicationName;
             }
 
-            Account account = (await SecureStorageAccountStore.FindAccountsForServiceAsync(applicationName)).FirstOrDefault();
-            if (account == null)
+            await saveGate.WaitAsync();
+            try
             {
-                account = new Account();
-            }
-            if (account.Properties.ContainsKey(key))
-            {
-                // Null is turned into an empty string before storing, so a later read gives "" and
-                // not null.
-                account.Properties[key] = value == null ? "" : value;
-            }
-            else
-            {
-                account.Properties.Add(key, value == null ? "" : value);
-            }
+                Account account = (await SecureStorageAccountStore.FindAccountsForServiceAsync(applicationName)).FirstOrDefault();
+                if (account == null)
+                {
+                    account = new Account();
+                }
+                if (account.Properties.ContainsKey(key))
+                {
+                    // Null is turned into an empty string before storing, so a later read gives "" and
+                    // not null.
+                    account.Properties[key] = value == null ? "" : value;
+                }
+                else
+                {
+                    account.Properties.Add(key, value == null ? "" : value);
+                }
 
-            // The method is async void: callers cannot await the save, and an exception here is
-            // not returned to them.
-            await SecureStorageAccountStore.SaveAsync(account, applicationName);
+                // The method is async void: callers cannot await the save, and an exception here is
+                // not returned to them.
+                await SecureStorageAccountStore.SaveAsync(account, applicationName);
+            }
+            finally
+            {
+                saveGate.Release();
+            }
         }
 
 
@@ -138,9 +152,9 @@ namespace Config
         //Get Value
         public string GetValue(string key)
         {
-            // Blocks on the async read; calling it on a thread the awaited work needs to resume on
-            // can deadlock.
-            Task<string> task = GetValueAsync(key);
+            // Blocks on the async read, run on the thread pool so that it never needs the waiting
+            // thread to resume.
+            Task<string> task = Task.Run(() => GetValueAsync(key));
             task.Wait();
             return task.Result;
         }
@@ -163,7 +177,7 @@ namespace Config
         //Migrate Secure Storage
         public void MigrateAccountStore()
         {
-            MigrateAccountStoreAsync().Wait();
+            Task.Run(() => MigrateAccountStoreAsync()).Wait();
         }
         #endregion
     }

@@ -286,8 +286,7 @@ namespace DraviRia.ViewModels
                         Items.Add(new ResourceGroupViewModel(ResourceGroup, false));
                     }
                 }
-                // Set whenever the server returned an array, even if it held no groups.
-                IsNotEmpty = true;
+                IsNotEmpty = GroupResourceLinks.Count > 0;
             }
             IsBusy = false;
 

@@ -73,6 +73,7 @@ namespace DraviRia.ViewModels
 						// count is taken from the full input, so 105 characters show -5.
 						_textdescription = value.Substring(0, 100);
 						CharactersRemaining = String.Format("{0} : {1}", BaseConfiguration.TextCharactersRemaining[BaseConfiguration.LangNum], 100 - value.Length);
+						OnPropertyChanged(nameof(TextDescription));
 						return;
 					}
 					else
@@ -380,8 +381,8 @@ namespace DraviRia.ViewModels
 			DocumentSizeText = null;
 		}
 		/// <summary>
-		/// The request sends the current user's token with the Base64 file and its extension. Any
-		/// non-null response counts as success.
+		/// The request sends the current user's token with the Base64 file, its extension and the
+		/// description. Any non-null response counts as success.
 		/// </summary>
 		public async Task<bool> SubmitDocumentToServer()
 		{
@@ -389,6 +390,7 @@ namespace DraviRia.ViewModels
 			parameters.Add("Token", DraviRia.Extensions.CurrentUserSingleton.Instance.CurrentUser.UserToken);
 			parameters.Add("FileDoc", BaseConfiguration.UploadDocumentsBase64);
 			parameters.Add("FileType", BaseConfiguration.UploadDocumentsFileType);
+			parameters.Add("Note", TextDescription);
 
 			object[] response = null;
 			try { response = await _webservice.DocumentSubmit(parameters, "UploadClientDoc", false, false); }

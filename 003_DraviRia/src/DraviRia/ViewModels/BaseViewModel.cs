@@ -1418,9 +1418,9 @@ namespace DraviRia.ViewModels
                 ActiveEBTCard = cardNickname + "(************" + CurrentUserSingleton.sessionActiveEBTCard.Substring(12) + ")";
             }
 
-            // Both conditions must hold; returns early so the rest of refresh does not run once
-            // the What's New screen is shown.
-            if (ApplicationVerionValidator.isWhatsNewCheck() && iConfiguration.IsShowingWhatsNEW)
+            // Shows What's New once: the flag marks it as showing until its Continue clears it, and
+            // returns early so the rest of refresh does not run.
+            if (ApplicationVerionValidator.isWhatsNewCheck() && !iConfiguration.IsShowingWhatsNEW)
             {
                 iConfiguration.IsShowingWhatsNEW = true;
                 ShowWhatsNewScreen();
@@ -1499,7 +1499,7 @@ namespace DraviRia.ViewModels
 
                     else
                     {
-                        await _dialogProvider.DisplayAlert("Error", "Cannot open directions for " + link.Replace("mailto:", ""), "Ok");
+                        await _dialogProvider.DisplayAlert("Error", "Cannot open directions for " + link.Replace("geo:", "").Replace("google.navigation:", ""), "Ok");
                     }
                 }
                 else

@@ -380,7 +380,6 @@ namespace DraviRia.Views
                 // changed during that second.
                 Device.StartTimer(new TimeSpan(0, 0, 0, 1, 0), () =>
                 {
-                    zxing.IsScanning = true;
                     if (zxing.IsScanning) {
                         if (!DependencyService.Get<Interfaces.IConfiguration>().DisableUPCScanAnimation)
                         {

@@ -29,9 +29,9 @@ namespace RALRIVEL.Droid.Extensions
             {
                 Interfaces.IConfiguration config = DependencyService.Get<Interfaces.IConfiguration>();
 
-                // This is read before the overwrite below. When no stored token applies, the
-                // caller gets the previous configuration value rather than the current one.
-                string returnToken = config.PushToken;
+                // When no stored token applies, the caller gets the current push token, which is
+                // also written to the configuration.
+                string returnToken = CrossFirebasePushNotification.Current.Token;
                 config.PushToken = CrossFirebasePushNotification.Current.Token;
 
                 // Without a "user.PushToken" key nothing is stored. The entry is only filled in
