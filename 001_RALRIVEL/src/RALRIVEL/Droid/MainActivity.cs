@@ -90,7 +90,7 @@ namespace RALRIVEL.Droid
             IConfiguration appconfig = DependencyService.Get<IConfiguration>();
 
             // Read before the wipe below. It is written back later only when it was non-empty.
-            var _pushTokenKey = appconfig.PushToken;
+            var savedPushToken = appconfig.PushToken;
 
 
             // Secure storage is kept only when the stored version and build number are both
@@ -127,20 +127,20 @@ namespace RALRIVEL.Droid
             // differ. Changing the package name or the app name changes all three.
             appconfig.ApplicationBaseURL = "";
             appconfig.AppVersion = ApplicationContext.PackageManager.GetPackageInfo(ApplicationContext.PackageName, 0).VersionName;
-            var teststring = appconfig.ApplicationName.Replace(" ", string.Empty);
-            appconfig.WebServiceAPIKey = GenerateString(encryptionKey + teststring);
-            global::Config.BaseConfiguration.WebServiceAPIPassPhrase = GenerateString(teststring + encryptionKey);
-            global::Config.BaseConfiguration.WebServiceAPISaltValue = GenerateString(teststring);
+            var applicationName = appconfig.ApplicationName.Replace(" ", string.Empty);
+            appconfig.WebServiceAPIKey = GenerateString(encryptionKey + applicationName);
+            global::Config.BaseConfiguration.WebServiceAPIPassPhrase = GenerateString(applicationName + encryptionKey);
+            global::Config.BaseConfiguration.WebServiceAPISaltValue = GenerateString(applicationName);
 
             // Saved after the check, so the next launch compares against this install.
             appconfig.CurrentAppVersion = pi.VersionName;
-            appconfig.CurrentAppBuildNumber = pi.VersionCode.ToString(); ;
+            appconfig.CurrentAppBuildNumber = pi.VersionCode.ToString();
 
             appconfig.AppVersion = pi.VersionName;
 
-            if (!String.IsNullOrEmpty(_pushTokenKey))
+            if (!String.IsNullOrEmpty(savedPushToken))
             {
-                appconfig.PushToken = _pushTokenKey;
+                appconfig.PushToken = savedPushToken;
             }
 
             var secureStorage = DependencyService.Get<ISecureStorage>();
@@ -155,7 +155,7 @@ namespace RALRIVEL.Droid
             AnalyticsApi.StartSession(this);
 
             // Channels exist only from API 26, and the defaults must be set before Initialize.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 FirebasePushNotificationManager.DefaultNotificationChannelId = "FirebasePushNotificationChannel";
                 FirebasePushNotificationManager.DefaultNotificationChannelName = "General";
@@ -239,12 +239,11 @@ namespace RALRIVEL.Droid
             int strLength = str.Length;
             for (int i = 0; i < strLength; i++)
             {
-                int k = i;
                 int j = i + 1;
                 if (j < strLength)
                 {
-                    char c = (k % 2 == 0) ? char.ToUpper(str[k]) : str[k];
-                    str[k] = (j % 2 == 0) ? char.ToUpper(str[j]) : str[j];
+                    char c = (i % 2 == 0) ? char.ToUpper(str[i]) : str[i];
+                    str[i] = (j % 2 == 0) ? char.ToUpper(str[j]) : str[j];
                     str[j] = c;
                 }
             }
@@ -267,7 +266,6 @@ namespace RALRIVEL.Droid
         protected override void OnNewIntent(Intent intent)
         {
             base.OnNewIntent(intent);
-            IConfiguration configdata = DependencyService.Get<IConfiguration>();
             NotificationClickedOn(intent);
             FirebasePushNotificationManager.ProcessIntent(this, intent, true);
         }
@@ -294,9 +292,9 @@ namespace RALRIVEL.Droid
                 }
                 else
                 {
-                    if (CurrentUserSingleton.pushActions.TryGetValue(pushAction, out MenuType tempPushActionmenutype))
+                    if (CurrentUserSingleton.pushActions.TryGetValue(pushAction, out MenuType pushActionMenuType))
                     {
-                        defaultNavigationAfterLogin = tempPushActionmenutype;
+                        defaultNavigationAfterLogin = pushActionMenuType;
 
                         if (defaultNavigationAfterLogin == MenuType.NOTIFICATIONS || defaultNavigationAfterLogin == MenuType.HOME)
                         {
@@ -309,15 +307,15 @@ namespace RALRIVEL.Droid
                 try
                 {
                     IAppContext mycontext = DependencyService.Get<IAppContext>();
-                    bool IsLoggedIn = false;
+                    bool isLoggedIn = false;
                     if (Application.Current.Properties.ContainsKey("isLoggedIn"))
                     {
                         // A stored value that is not a string throws here and lands in the catch,
                         // which stores Notifications.
-                        IsLoggedIn = (string)Application.Current.Properties["isLoggedIn"] == "1" ? true : false;
+                        isLoggedIn = (string)Application.Current.Properties["isLoggedIn"] == "1";
                     }
 
-                    if (IsLoggedIn || mycontext.IsLoggedIn)
+                    if (isLoggedIn || mycontext.IsLoggedIn)
                     {
                         MessagingCenter.Send("PushAction", "PushAction", defaultNavigationAfterLogin);
                     }
@@ -379,7 +377,7 @@ namespace RALRIVEL.Droid
 
         void CreateNotificationChannel()
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt < 26)
+            if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.O)
             {
                 // Notification channels are new in API 26 (and not a part of the
                 // support library). There is no need to create a notification

@@ -74,7 +74,7 @@ namespace RALRIVEL.Droid.Extensions
                 if (permissionType == Enums.PermissionType.NOTIFICATIONS)
                 {
                     // Notification permissions checking for Android 13
-                    if ((int)Build.VERSION.SdkInt >= 33)
+                    if (Build.VERSION.SdkInt >= BuildVersionCodes.Tiramisu)
                     {
                         // Below API 33 this block is skipped and the method returns true, because
                         // older versions allow posting notifications without a runtime prompt.
@@ -96,7 +96,7 @@ namespace RALRIVEL.Droid.Extensions
                     }
                 } else {
                     // location permissions checking
-                    if ((int) Build.VERSION.SdkInt >= 23) {
+                    if (Build.VERSION.SdkInt >= BuildVersionCodes.M) {
                         // Runtime permissions start at API 23. Below that they are granted at
                         // install, so the method returns true. Fine location alone decides the
                         // location case.
