@@ -1,7 +1,6 @@
 #region using
 
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -462,9 +461,9 @@ namespace DraviRia.ViewModels
         {
             get
             {
-                bool t = IsAppointMethodVisible ? false : true;
-                _isVisibleText = t;
-                return t;
+                bool isVisibleText = !IsAppointMethodVisible;
+                _isVisibleText = isVisibleText;
+                return isVisibleText;
             }
         }
 
@@ -877,7 +876,7 @@ namespace DraviRia.ViewModels
                     // Every appointment whose AppointmentDateType is not "P" is also added to
                     // pastList after being styled, so pastList holds all returned appointments,
                     // and FutureItems is built from it.
-                    List<MobileAppointment> allItems = ((IEnumerable)appointmentData).OfType<MobileAppointment>().ToList();
+                    List<MobileAppointment> allItems = appointmentData.OfType<MobileAppointment>().ToList();
                     var FutureListNew = new List<MobileAppointment>();
                     var pastList = new List<MobileAppointment>();
                     var FuturePastAppListNew = new List<MobileAppointment>();
@@ -897,8 +896,7 @@ namespace DraviRia.ViewModels
                             // The service sends line breaks as the two characters backslash and n;
                             // they become CRLF here so the per-appointment cell shows real line
                             // breaks. A null DocsToBring throws on this line.
-                            var docsToBring1 = o.DocsToBring.ToString().Replace("\\n", "\r\n");
-                            o.DocsToBring = docsToBring1;
+                            o.DocsToBring = o.DocsToBring.Replace("\\n", "\r\n");
                             o.BorderColorFrameAppoint = NavigationBarBackground;
                             o.BackgroundFrameAppoint = FrameBackgroundColor;
                             o.TextColor = EntryTextColor;
@@ -1067,7 +1065,7 @@ namespace DraviRia.ViewModels
                         }
                     }
 
-                    List<MobileAppointment> allItems = ((IEnumerable)appointmentData).OfType<MobileAppointment>().ToList();
+                    List<MobileAppointment> allItems = appointmentData.OfType<MobileAppointment>().ToList();
                     var CPListNew = new List<MobileAppointment>();
                     var pastList = new List<MobileAppointment>();
                     var FutureAppListNew = new List<MobileAppointment>();
@@ -1082,8 +1080,7 @@ namespace DraviRia.ViewModels
                         {
                             o.PastApp = "F";
 
-                            var docsToBring1 = o.DocsToBring.ToString().Replace("\\n", "\r\n");
-                            o.DocsToBring = docsToBring1;
+                            o.DocsToBring = o.DocsToBring.Replace("\\n", "\r\n");
                             o.BorderColorFrameAppoint = NavigationBarBackground;
                             o.BackgroundFrameAppoint = FrameBackgroundColor;
                             o.TextColor = EntryTextColor;

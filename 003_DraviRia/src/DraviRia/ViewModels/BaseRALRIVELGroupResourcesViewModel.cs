@@ -365,7 +365,7 @@ namespace DraviRia.ViewModels
                 result.Add("Token", string.Empty);
                 result.Add("Language", BaseConfiguration.LangCodeList[BaseConfiguration.LangNum]);
                 // Any runtime platform other than "iOS" is reported as Android.
-                result.Add("ResourceType", Device.RuntimePlatform == "iOS" ? DeviceType.IOS.Value.ToString() : DeviceType.ANDROID.Value.ToString());
+                result.Add("ResourceType", Device.RuntimePlatform == Device.iOS ? DeviceType.IOS.Value.ToString() : DeviceType.ANDROID.Value.ToString());
 
             }
             return result;

@@ -141,7 +141,7 @@ namespace DraviRia.ViewModels
             {
                 // Links with or without "//" are both opened the same way; only an empty link is
                 // skipped.
-                if (!Regex.IsMatch(ralriVelResourcesLinkModel.Link.ToString().ToLower(), "//"))
+                if (!Regex.IsMatch(ralriVelResourcesLinkModel.Link.ToLower(), "//"))
                 {
                     var _helper = DependencyService.Get<Interfaces.IHelper>();
                     await OpenLinkWithFallbackAsync(ralriVelResourcesLinkModel.Link);
@@ -161,22 +161,22 @@ namespace DraviRia.ViewModels
 
             // Get one link per title, based on language setting
             int length = configurations.GetResourcesTitles().Length / BaseConfiguration.LangList.Length;
-            RALRIVELResourcesLinkModel[] RALRIVELResourcesLinkModel = new RALRIVELResourcesLinkModel[length];
+            RALRIVELResourcesLinkModel[] resourceLinks = new RALRIVELResourcesLinkModel[length];
             for (int i = 0; i < length; i++)
             {
                 // The title index as a string is passed as the model's second argument; the title
                 // and link come from the same row and language column.
-                RALRIVELResourcesLinkModel[i] = new RALRIVELResourcesLinkModel(configurations.GetResourcesTitles()[i, BaseConfiguration.LangNum], i.ToString(), configurations.GetResourcesLinks()[i, BaseConfiguration.LangNum]);
+                resourceLinks[i] = new RALRIVELResourcesLinkModel(configurations.GetResourcesTitles()[i, BaseConfiguration.LangNum], i.ToString(), configurations.GetResourcesLinks()[i, BaseConfiguration.LangNum]);
 
             }
 
 
-            if (RALRIVELResourcesLinkModel != null)
+            if (resourceLinks != null)
             {
-                var RALRIVELResourcesLinkPage = RALRIVELResourcesLinkModel.OfType<RALRIVELResourcesLinkModel>().ToList();
+                var resourceLinkList = resourceLinks.OfType<RALRIVELResourcesLinkModel>().ToList();
 
 
-                Items2 = new ResourceLinkItemList(RALRIVELResourcesLinkPage);
+                Items2 = new ResourceLinkItemList(resourceLinkList);
                 // IsNotEmpty is only ever set to true here, never back to false, so an empty table
                 // leaves the last value in place.
                 if (Items2.Items.Count > 0)
@@ -194,7 +194,7 @@ namespace DraviRia.ViewModels
             if (_error == null)
                 return;
 
-            bool tryAgain = await _dialogProvider.DisplayAlert(_error.Message, "", BaseConfiguration.TextTryAgain[BaseConfiguration.LangNum], BaseConfiguration.TextCancel[BaseConfiguration.LangNum]);
+            await _dialogProvider.DisplayAlert(_error.Message, "", BaseConfiguration.TextTryAgain[BaseConfiguration.LangNum], BaseConfiguration.TextCancel[BaseConfiguration.LangNum]);
             _error = null;
         }
 

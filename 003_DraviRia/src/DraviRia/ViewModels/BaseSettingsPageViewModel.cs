@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using System.Windows.Input;
-using System.Collections.Generic;
 using Factories;
 using Services;
 using System;
@@ -58,7 +57,7 @@ namespace DraviRia.ViewModels
         {
             get
             {
-                return ((TELMEVOEnum)BaseConfiguration.CurrentServiceEnvironment).Name;
+                return BaseConfiguration.CurrentServiceEnvironment.Name;
             }
         }
         public string TextVersion
@@ -159,19 +158,19 @@ namespace DraviRia.ViewModels
                 // shown instead.
                 if (Convert.ToInt16(_langNum) == -1)
                 {
-                    int lnumChar=-1;
+                    int matchedLangIndex = -1;
                     // Only the first two language codes are checked, matching the two languages
                     // LNum accepts.
                     for (int count = 0; count < 2; count++)
                     {
                         if (BaseConfiguration.DevLang.StartsWith(BaseConfiguration.LangCodeList[count]))
                         {
-                            lnumChar = count;
+                            matchedLangIndex = count;
                         }
                     }
                     // The device language matched neither code; the fallback language is shown
                     // with the device code marked as not available.
-                    if (lnumChar == -1)
+                    if (matchedLangIndex == -1)
                     {
                         return BaseConfiguration.TextDevice[BaseConfiguration.DevLangNum] + ": " + BaseConfiguration.LangList[BaseConfiguration.DevLangNum] + " (" + BaseConfiguration.LangCodeList[BaseConfiguration.DevLangNum] + ") (" + BaseConfiguration.DevLang+" "+ BaseConfiguration.TextnotAvail[BaseConfiguration.DevLangNum] + ")";
                     }
@@ -387,11 +386,11 @@ namespace DraviRia.ViewModels
                 IsNonProdBuildSetUpShow = true;
 		        // A stored environment index takes priority; a missing or empty value falls back
 		        // to the build default.
-		        if (((IDictionary<string, object>)Application.Current.Properties).ContainsKey("environment.type"))
+		        if (Application.Current.Properties.ContainsKey("environment.type"))
 		        {
-                    if (!string.IsNullOrEmpty(((IDictionary<string, object>)Application.Current.Properties)["environment.type"].ToString()))
+                    if (!string.IsNullOrEmpty(Application.Current.Properties["environment.type"].ToString()))
                     {
-                        SelectedLoginIndex = Convert.ToInt32(((IDictionary<string,object>)Application.Current.Properties)["environment.type"]);
+                        SelectedLoginIndex = Convert.ToInt32(Application.Current.Properties["environment.type"]);
                     }
                     else
                     {
@@ -409,8 +408,7 @@ namespace DraviRia.ViewModels
             // Written to secure storage so the choice is kept alongside the saved address and key.
             isecurestorage.SetValue("environment.type", SelectedLoginIndex.ToString());
 
-            int login_index = Convert.ToInt32(SelectedLoginIndex);
-            OnSetEnvironmentSelection.Invoke(login_index);
+            OnSetEnvironmentSelection.Invoke(SelectedLoginIndex);
             // Not awaited, so the save may still be running when refresh returns.
             Application.Current.SavePropertiesAsync();
 
@@ -429,19 +427,19 @@ namespace DraviRia.ViewModels
             IConfiguration config = DependencyService.Get<IConfiguration>();
             ISecureStorage isecurestorage = DependencyService.Get<ISecureStorage>();
             SelectedLoginIndex = _selectedLoginIndex;
-            int login_index=Convert.ToInt32(SelectedLoginIndex);
+            int login_index = SelectedLoginIndex;
             // An index outside the environment table falls back to row 0.
             if (login_index < 0 || login_index > (BaseConfiguration.EnvironmentCodeList.Length-1))
             {
                 login_index = 0;
             }
             
-            ((IDictionary<string, object>)Application.Current.Properties)["ApplicationBaseURL"] = "";
-            ((IDictionary<string, object>)Application.Current.Properties)["WebServiceKey"] = "";
-            ((IDictionary<string, object>)Application.Current.Properties).Remove("ApplicationBaseURL");
-            ((IDictionary<string, object>)Application.Current.Properties).Remove("WebServiceKey");
-            ((IDictionary<string, object>)Application.Current.Properties).Add("ApplicationBaseURL", config.GetListEnvironmentURLs()[login_index,0]);
-            ((IDictionary<string, object>)Application.Current.Properties).Add("WebServiceKey", config.GetListEnvironmentURLs()[login_index,1]);
+            Application.Current.Properties["ApplicationBaseURL"] = "";
+            Application.Current.Properties["WebServiceKey"] = "";
+            Application.Current.Properties.Remove("ApplicationBaseURL");
+            Application.Current.Properties.Remove("WebServiceKey");
+            Application.Current.Properties.Add("ApplicationBaseURL", config.GetListEnvironmentURLs()[login_index,0]);
+            Application.Current.Properties.Add("WebServiceKey", config.GetListEnvironmentURLs()[login_index,1]);
             // The address and key are stored before URL is checked, so an empty address is still
             // saved even though the page then stays open.
             isecurestorage.SetValue("ApplicationBaseURL", config.GetListEnvironmentURLs()[login_index,0]);
@@ -475,8 +473,8 @@ namespace DraviRia.ViewModels
             BaseConfiguration.LangNum = Convert.ToInt16(_langNum);
             // Puts the picker back in step with the saved number, using the +1 offset.
             SelectedLangIndex = Convert.ToInt16(_langNum) + 1;
-            ((IDictionary<string, object>)Application.Current.Properties)["login.langnum"] = BaseConfiguration._langNum;
-            ((IDictionary<string, object>)Application.Current.Properties)["environment.type"] = SelectedLoginIndex.ToString();
+            Application.Current.Properties["login.langnum"] = BaseConfiguration._langNum;
+            Application.Current.Properties["environment.type"] = SelectedLoginIndex.ToString();
             // Properties must finish saving before the page is popped, so the choice survives a
             // restart.
             await Application.Current.SavePropertiesAsync();

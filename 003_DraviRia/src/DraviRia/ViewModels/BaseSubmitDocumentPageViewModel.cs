@@ -288,13 +288,12 @@ namespace DraviRia.ViewModels
 			// shown as an image preview built from the Base64 content.
 			if (fileType == ".doc" || fileType == ".pdf" || fileType == ".docx")
 			{
-				var ext = BaseConfiguration.UploadDocumentsFileType;
 				// ExtIsVisible must be set before the document texts below, because their setters
 				// store null whenever ExtIsVisible is false.
 				ExtIsVisible = true;
 				DocumentNameText = BaseConfiguration.UploadDocumentsFileName;
-				DocumentTypeText = ext == ".doc" ? "DOC" : ext == ".docx" ? "DOCX" : "PDF";
-				DocumentSizeText = DocumentSizeText = BaseConfiguration.UploadDocumentsFileSize;
+				DocumentTypeText = fileType == ".doc" ? "DOC" : fileType == ".docx" ? "DOCX" : "PDF";
+				DocumentSizeText = BaseConfiguration.UploadDocumentsFileSize;
 			}
 			else
 			{
@@ -334,10 +333,9 @@ namespace DraviRia.ViewModels
 			var fileType = BaseConfiguration.UploadDocumentsFileType;
 			if (fileType == ".doc" || fileType == ".pdf" || fileType == ".docx")
 			{
-				var ext = BaseConfiguration.UploadDocumentsFileType;
 				ExtIsVisible = true;
 				DocumentNameText = BaseConfiguration.UploadDocumentsFileName;
-				DocumentTypeText = ext == ".doc" ? "DOC" : ext == ".docx" ? "DOCX" : "PDF";
+				DocumentTypeText = fileType == ".doc" ? "DOC" : fileType == ".docx" ? "DOCX" : "PDF";
 				DocumentSizeText = BaseConfiguration.UploadDocumentsFileSize;
 			}
 			else

@@ -1144,7 +1144,7 @@ namespace DraviRia.ViewModels
             if (_error == null)
                 return;
 
-            var result = await _dialogProvider.DisplayAlert(_error.Message, "", BaseConfiguration.TextTryAgain[BaseConfiguration.LangNum], BaseConfiguration.TextCancel[BaseConfiguration.LangNum]);
+            await _dialogProvider.DisplayAlert(_error.Message, "", BaseConfiguration.TextTryAgain[BaseConfiguration.LangNum], BaseConfiguration.TextCancel[BaseConfiguration.LangNum]);
           
             _error = null;
         }
@@ -1367,23 +1367,23 @@ namespace DraviRia.ViewModels
             if (config != null)
             {
                 IConfiguration iConfiguration = DependencyService.Get<IConfiguration>();
-                foreach (var paramName in config)
+                foreach (var sParam in config)
                 {
-                    switch (paramName.SParamName)
+                    switch (sParam.SParamName)
                     {
                         case "MobileAppVersionMinimumSupp":
-                            iConfiguration.WebServiceMinimumSupportedAppVersion = paramName.SParamValue;
+                            iConfiguration.WebServiceMinimumSupportedAppVersion = sParam.SParamValue;
                             break;
                         case "MobileAppVersionLatestAvail":
-                            iConfiguration.WebServiceLatestSupportedAppVersion = paramName.SParamValue;
+                            iConfiguration.WebServiceLatestSupportedAppVersion = sParam.SParamValue;
                             break;
                         case "MobileAppVersionEnableUpdate":
                             // A flag is on only when its value is exactly "1"; any other value
                             // turns it off.
-                            iConfiguration.EnableAppVersionUpdate = paramName.SParamValue.Equals("1");
+                            iConfiguration.EnableAppVersionUpdate = sParam.SParamValue.Equals("1");
                             break;
                         case "MobileAppVersionEnableRating":
-                            iConfiguration.EnableAppReview = paramName.SParamValue.Equals("1");
+                            iConfiguration.EnableAppReview = sParam.SParamValue.Equals("1");
                             break;
                     }
                 }
@@ -1507,7 +1507,7 @@ namespace DraviRia.ViewModels
                     await _dialogProvider.DisplayAlert("Error", "Cannot email " + link.Replace("mailto:", ""), "Ok");
                 }
             }
-            catch (Exception pamEx)
+            catch (Exception)
             {
             }
         }      

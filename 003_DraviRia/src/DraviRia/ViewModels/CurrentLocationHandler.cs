@@ -18,8 +18,8 @@ namespace DraviRia.ViewModels
     /// Callback signatures. Handlers receive the position, pin list or int value directly, with no
     /// sender argument.
     /// </summary>
-    public delegate void CurrentLocationHandler22(Position currentLocation);
-    public delegate void TextChangedHandler222(ObservableCollection<IMapModel> pinList, Position currentLocation, string distanceRange, bool isUserLocation);
+    public delegate void CurrentLocationHandler(Position currentLocation);
+    public delegate void TextChangedHandler(ObservableCollection<IMapModel> pinList, Position currentLocation, string distanceRange, bool isUserLocation);
     public delegate void SetPulldownSelection(int value);
     public delegate void SetEnvironmentSelection(int value);
     public delegate void StoresSliderHandler(int value);

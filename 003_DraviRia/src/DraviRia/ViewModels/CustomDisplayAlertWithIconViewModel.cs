@@ -199,12 +199,12 @@ namespace DraviRia.ViewModels
             this.title = title;
             this.message = message;
             this.icon = icon;
-            MenuType pushActionTemp;
+            MenuType pushAction;
             // The lookup uses the default case-sensitive string comparer. A null action makes the
             // dictionary throw ArgumentNullException.
-            if (CurrentUserSingleton.pushActions.TryGetValue(action, out pushActionTemp))
+            if (CurrentUserSingleton.pushActions.TryGetValue(action, out pushAction))
             {
-                this.action = pushActionTemp;
+                this.action = pushAction;
             }
             else
             {
