@@ -6,7 +6,7 @@ public static class FileSizeFormatter
     public static string FormatSize(long bytes)
     {
         int counter = 0;
-        decimal number = (decimal)bytes;
+        decimal number = bytes;
         // Scales up once the rounded quotient reaches 1, so 600 bytes gives "0.6 KB", up to PB.
         while (Math.Round(number / 1024) >= 1 && counter < suffixes.Length - 1)
         {

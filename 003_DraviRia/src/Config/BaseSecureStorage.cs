@@ -137,7 +137,7 @@ namespace Config
                 var tempAccount = (await SecureStorageAccountStore.FindAccountsForServiceAsync(applicationName)).FirstOrDefault();
                 foreach (var item in account.Properties)
                 {
-                    var propertyName = item.Key.ToString();
+                    var propertyName = item.Key;
                     if (propertyName.StartsWith("User", StringComparison.OrdinalIgnoreCase))
                         tempAccount.Properties[propertyName] = null;
                 }

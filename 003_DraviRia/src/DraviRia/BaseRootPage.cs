@@ -255,9 +255,7 @@ namespace DraviRia
                     var homepage = _viewFactory.Resolve<BaseHomePageViewModel>();
                     var navigationPage = new NavigationPage(homepage) { BarBackgroundColor = backgroundColor, BarTextColor = textColor };
                     navigationPage.BackgroundColor = backgroundColor;
-                    Page detail = navigationPage;
-                    var tbi = new ToolbarItem();
-                    Detail = detail;
+                    Detail = navigationPage;
                 }
                 IsPresented = false;
                 // The menu page is resolved again and its selection cleared, so the same item can

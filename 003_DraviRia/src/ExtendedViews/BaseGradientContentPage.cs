@@ -41,7 +41,7 @@ namespace ExtendedViews
         }
 
         /// <summary>
-        /// Android's back, as the first commit's pages take it: a page pushed on another goes back to it; logged in, a
+        /// Android's back: a page pushed on another goes back to it; logged in, a
         /// section's page goes to the default menu page, and Home leaves the app.
         /// </summary>
         protected override bool OnBackButtonPressed()

@@ -12,9 +12,9 @@ namespace DraviRia.Extensions
 		public static bool isWhatsNewCheck()
 		{
 			var configurationService = DependencyService.Get<IConfiguration>();
-			double currentVersion = FormatVerNum(configurationService.PreviousAppVersion);
-			double newVersion = FormatVerNum(configurationService.CurrentAppVersion);
-			if (currentVersion < newVersion)
+			double previousVersion = FormatVerNum(configurationService.PreviousAppVersion);
+			double currentVersion = FormatVerNum(configurationService.CurrentAppVersion);
+			if (previousVersion < currentVersion)
 			{
 				return true;
 			}

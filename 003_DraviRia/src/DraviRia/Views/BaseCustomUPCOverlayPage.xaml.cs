@@ -14,11 +14,11 @@ namespace DraviRia.Views
         private ZXingScannerView zxing;
         private bool isShownAlert = false;
         private ZXingDefaultOverlay overlay;
-        Button background4;
+        Button whiteCover;
 
         Lottie.Forms.AnimationView animationView;
 
-        Image _image3;
+        Image _scanImage;
 
         protected Interfaces.IDialogProvider _dialogProvider;
         protected Interfaces.IAppContext _AppContext;
@@ -84,11 +84,11 @@ namespace DraviRia.Views
 
             DependencyService.Get<Interfaces.IConfiguration>().DisableUPCScanAnimation = false;
 
-            this.background4.IsVisible = true;
+            this.whiteCover.IsVisible = true;
             this.zxing.IsAnalyzing = false;
             // A LangNum of 1 selects the "_es" image, and any other value selects the default
             // image.
-            this._image3.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
+            this._scanImage.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
 
             animationView.PlayAnimation();
 
@@ -159,7 +159,7 @@ namespace DraviRia.Views
 
             this.zxing.IsAnalyzing = false;
 
-            this._image3.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
+            this._scanImage.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
 
             this.zxing.OnScanResult += OnScanResult;
 
@@ -220,7 +220,7 @@ namespace DraviRia.Views
                 BackgroundColor = Color.Transparent
             };
 
-            Image camera = new Image
+            Image cancelImage = new Image
             {
                 Source = "LeftArrow_White.png",
                 HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -239,7 +239,7 @@ namespace DraviRia.Views
                 Opacity = 0.7
             };
 
-            _image3 = new Image
+            _scanImage = new Image
             {
                 Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : ""),
                 HorizontalOptions = LayoutOptions.Center,
@@ -264,7 +264,7 @@ namespace DraviRia.Views
                 Opacity = 1
             };
 
-            background4 = new Button
+            whiteCover = new Button
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
@@ -302,26 +302,26 @@ namespace DraviRia.Views
             Grid.SetRowSpan(menu, 1);
             Grid.SetColumnSpan(menu, 3);
 
-            grid.Children.Add(camera, 0, 1);
-            Grid.SetRowSpan(camera, 1);
-            Grid.SetColumnSpan(camera, 1);
+            grid.Children.Add(cancelImage, 0, 1);
+            Grid.SetRowSpan(cancelImage, 1);
+            Grid.SetColumnSpan(cancelImage, 1);
 
-            grid.Children.Add(_image3, 1, 3);
-            Grid.SetRowSpan(_image3, 1);
-            Grid.SetColumnSpan(_image3, 1);
+            grid.Children.Add(_scanImage, 1, 3);
+            Grid.SetRowSpan(_scanImage, 1);
+            Grid.SetColumnSpan(_scanImage, 1);
 
             grid.Children.Add(help, 2, 3);
             Grid.SetRowSpan(help, 1);
             Grid.SetColumnSpan(help, 1);
 
-            // background4 is a full-screen white cover placed above the camera, the overlay and
+            // whiteCover is a full-screen white cover placed above the camera, the overlay and
             // the tap targets. The animation view is added after it, so the animation draws on top
             // of the cover.
-            grid.Children.Add(background4, 0, 0);
-            Grid.SetRowSpan(background4, 4);
-            Grid.SetColumnSpan(background4, 3);
+            grid.Children.Add(whiteCover, 0, 0);
+            Grid.SetRowSpan(whiteCover, 4);
+            Grid.SetColumnSpan(whiteCover, 3);
 
-            Lottie.Forms.AnimationView animationView2 = new Lottie.Forms.AnimationView()
+            animationView = new Lottie.Forms.AnimationView()
             {
                 AutoPlay = false,
                 RepeatCount = 0,
@@ -331,8 +331,6 @@ namespace DraviRia.Views
                 Speed = 1f,
                 IsVisible = false
             };
-
-            animationView = animationView2;
 
             animationView.OnFinishedAnimation -= Handle_OnFinish;
             animationView.OnFinishedAnimation += Handle_OnFinish;
@@ -344,15 +342,15 @@ namespace DraviRia.Views
             canceltapGestureRecognizer.NumberOfTapsRequired = 1;
             canceltapGestureRecognizer.Tapped += CancelTapGestureRecognizer_Tapped;
 
-            camera.GestureRecognizers.Clear();
-            camera.GestureRecognizers.Add(canceltapGestureRecognizer);
+            cancelImage.GestureRecognizers.Clear();
+            cancelImage.GestureRecognizers.Add(canceltapGestureRecognizer);
 
             scantapGestureRecognizer = new TapGestureRecognizer();
             scantapGestureRecognizer.NumberOfTapsRequired = 1;
             scantapGestureRecognizer.Tapped += ScanTapGestureRecognizer_Tapped;
 
-            _image3.GestureRecognizers.Clear();
-            _image3.GestureRecognizers.Add(scantapGestureRecognizer);
+            _scanImage.GestureRecognizers.Clear();
+            _scanImage.GestureRecognizers.Add(scantapGestureRecognizer);
 
             helptapGestureRecognizer = new TapGestureRecognizer();
             helptapGestureRecognizer.NumberOfTapsRequired = 1;
@@ -387,19 +385,19 @@ namespace DraviRia.Views
                         }
                         else
                         {
-                            background4.IsVisible = false;
+                            whiteCover.IsVisible = false;
                         }
                     }
                     else
                     {
-                        background4.IsVisible = false;
+                        whiteCover.IsVisible = false;
                     }
                     return false;
                 });
             }
             else
             {
-                background4.IsVisible = false;
+                whiteCover.IsVisible = false;
             }
         }
 
@@ -441,7 +439,7 @@ namespace DraviRia.Views
                     {
                         this.zxing.IsAnalyzing = false;
 
-                    this._image3.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
+                    this._scanImage.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
 
                         // isShownAlert lets only one invalid-code dialog open at a time. It is
                         // cleared one second after the dialog closes, so a code still in front of
@@ -456,10 +454,8 @@ namespace DraviRia.Views
                                 Config.BaseConfiguration.TextTryAgain[Config.BaseConfiguration.LangNum],
                                 Config.BaseConfiguration.TextCancel[Config.BaseConfiguration.LangNum]);
 
-                            bool result2 = answer;
-
-                            if (result2) {
-                                this._image3.Source = string.Format("scanning3{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
+                            if (answer) {
+                                this._scanImage.Source = string.Format("scanning3{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
                             }
 
                             // Analysis restarts only if the user chose the try-again button.
@@ -471,7 +467,7 @@ namespace DraviRia.Views
                                 {
                                     this.isShownAlert = false;
 
-                                    if (result2)
+                                    if (answer)
                                     {
                                         this.zxing.IsAnalyzing = true;
 
@@ -500,7 +496,7 @@ namespace DraviRia.Views
                         this.zxing.IsAnalyzing = false;
                         this.zxing.IsScanning = false;
 
-                    this._image3.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
+                    this._scanImage.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
 
                         // Signed-in users keep the code on the current user object. Otherwise it
                         // goes into the pre-login configuration field, so whatever runs next must
@@ -529,7 +525,7 @@ namespace DraviRia.Views
 
             this.zxing.IsAnalyzing = false;
 
-            this._image3.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
+            this._scanImage.Source = string.Format("presstoscan{0}.png", Config.BaseConfiguration.LangNum == 1 ? "_es" : "");
 
             this.zxing.OnScanResult -= OnScanResult;
 
@@ -572,7 +568,7 @@ namespace DraviRia.Views
         private void Handle_OnFinish(object sender, EventArgs e)
         {
             animationView.IsVisible = false;
-            background4.IsVisible = false;
+            whiteCover.IsVisible = false;
             animationView.Progress = 0.01f;
             DependencyService.Get<Interfaces.IConfiguration>().DisableUPCScanAnimation = true;
         }

@@ -34,7 +34,7 @@ namespace WCCMobileServiceAgent.Services
         Task<object[]> ManageAccount(RequestParams param, string methodName);              // MobileAllAccounts[]
         Task<object[]> SelectAccount(RequestParams param, string methodName);              // MobileAllAccounts[]
         Task<object[]> GetResourceLinks(RequestParams param, string methodName);           // MobileGroupResourceLinkModel[]
-        // Called with 2 and with 4 arguments; the first commit gives the two flags no meaning.
+        // Called with 2 and with 4 arguments; the two flags are not used.
         Task<object[]> DocumentSubmit(RequestParams param, string methodName, bool flag1 = false, bool flag2 = false); // WebServiceResponse[]
         Task<object[]> GetVersionInformation(RequestParams param, string methodName);      // MobileVersionInformation[]
         Task<MobileUser> ChangePassword(RequestParams param, string methodName);
