@@ -131,7 +131,7 @@ namespace RALRIVEL
         protected static IViewFactory _viewFactory;
         public bool _IsLoggedIn = false;
         public static NavigationPage rootNavigation;
-        public static NavigationPage rootNavigation2; // AppVersionTrackingDetailsPage (What's New)
+        public static NavigationPage whatsNewNavigation; // AppVersionTrackingDetailsPage (What's New)
         private Page rootPage;
 
         public NavigationPage RootNavigation
@@ -199,13 +199,13 @@ namespace RALRIVEL
 
             }
 
-            var _Iservice = DependencyService.Get<Interfaces.IHelper>();
+            var helper = DependencyService.Get<Interfaces.IHelper>();
 
-            if (_Iservice != null)
+            if (helper != null)
             {
                 // Font size is applied on every construction whenever the helper service is
                 // registered.
-                _Iservice.SetFontSize();
+                helper.SetFontSize();
             }
 
             // Only the first constructed instance captures the application and registers itself as
@@ -281,44 +281,39 @@ namespace RALRIVEL
         {
             if (isWhatsNew)
             {
-                IThemeManager Themanager = DependencyService.Get<IThemeManager>();
-                IAnalyticsReport _iReport = DependencyService.Get<IAnalyticsReport>();
-                IAppContext context = DependencyService.Get<IAppContext>();
+                IThemeManager themeManager = DependencyService.Get<IThemeManager>();
 
                 var page = _viewFactory.Resolve<RALRIVEL.ViewModels.AppVersionTrackingDetailsPageViewModel>();
 
                 // The navigation page is built once and reused. Later calls pop it back to its
                 // root rather than create a new one, so the page resolved on reuse is not placed
                 // in the stack.
-                if (rootNavigation2 == null)
+                if (whatsNewNavigation == null)
                 {
-                    rootNavigation2 = new NavigationPage(page);
+                    whatsNewNavigation = new NavigationPage(page);
                 }
                 else
                 {
-                    await rootNavigation2.PopToRootAsync();
+                    await whatsNewNavigation.PopToRootAsync();
                 }
 
                 // The bar and background colors are taken from the theme each time, so a theme
                 // change shows up on the next start.
-                Color barBackgroundColor = Themanager.NavigationBarBackgroundColor;
-                Color barTextColor = Themanager.NavigationBarTextColor;
+                Color barBackgroundColor = themeManager.NavigationBarBackgroundColor;
+                Color barTextColor = themeManager.NavigationBarTextColor;
 
-                rootNavigation2.BarBackgroundColor = barBackgroundColor;
-                rootNavigation2.BarTextColor = barTextColor;
-                rootNavigation2.BackgroundColor = barBackgroundColor;
+                whatsNewNavigation.BarBackgroundColor = barBackgroundColor;
+                whatsNewNavigation.BarTextColor = barTextColor;
+                whatsNewNavigation.BackgroundColor = barBackgroundColor;
 
                 // The app context's root navigation must point at the same stack set as MainPage
                 // so that later navigation targets the visible stack.
-                RALRIVEL.MobileAppContext._rootNavigation = rootNavigation2;
-                _application.MainPage = rootNavigation2;
+                RALRIVEL.MobileAppContext._rootNavigation = whatsNewNavigation;
+                _application.MainPage = whatsNewNavigation;
             }
             else if (!_IsLoggedIn)
             {
-                IThemeManager Themanager = DependencyService.Get<IThemeManager>();
-
-                IAnalyticsReport _iReport = DependencyService.Get<IAnalyticsReport>();
-                IAppContext context = DependencyService.Get<IAppContext>();
+                IThemeManager themeManager = DependencyService.Get<IThemeManager>();
 
                 var page = _viewFactory.Resolve<RALRIVEL.ViewModels.LoginPageViewModel>();
 
@@ -333,8 +328,8 @@ namespace RALRIVEL
                     await rootNavigation.PopToRootAsync();
                 }
 
-                Color barBackgroundColor = Themanager.NavigationBarBackgroundColor;
-                Color barTextColor = Themanager.NavigationBarTextColor;
+                Color barBackgroundColor = themeManager.NavigationBarBackgroundColor;
+                Color barTextColor = themeManager.NavigationBarTextColor;
 
                 rootNavigation.BarBackgroundColor = barBackgroundColor;
                 rootNavigation.BarTextColor = barTextColor;

@@ -44,7 +44,7 @@ namespace RALRIVEL.ViewModels
             var configuration = Xamarin.Forms.DependencyService.Get<IConfiguration>(DependencyFetchTarget.GlobalInstance);
             configuration.PreviousAppVersion = configuration.CurrentAppVersion;
             configuration.IsShowingWhatsNEW = false;
-            ((AutofacBootstrapper)Bootstrapper.Instance()).RebaseApplication(false);
+            Bootstrapper.Instance().RebaseApplication(false);
             IsBusy = false;
         }
     }

@@ -77,7 +77,7 @@ namespace RALRIVEL.ViewModels
             // a 13-character label gives round(13/6 + 0.5) = round(2.67) = 3, so the width is 225.
             // A 12-character label gives round(2.5), which .NET rounds to even (2), so the width
             // is 150.
-            get => (int)Math.Round(((double)BaseConfiguration.TextUPCScan[BaseConfiguration.LangNum].Length) / 6.0 + 0.5d) * 75;
+            get => (int)Math.Round(BaseConfiguration.TextUPCScan[BaseConfiguration.LangNum].Length / 6.0 + 0.5d) * 75;
         }
         public string WarningIcon => BaseConfiguration.WarningIcon;
         public string TextFuture => BaseConfiguration.TextFutureBenefits[BaseConfiguration.LangNum];
@@ -512,17 +512,17 @@ namespace RALRIVEL.ViewModels
             }
         }
 
-        private BenefitIINewtemList _benefitItems1;
+        private BenefitIINewtemList _zeroBenefitItems;
 
         public BenefitIINewtemList ZeroBenefitItems
         {
             get
             {
-                return _benefitItems1;
+                return _zeroBenefitItems;
             }
             set
             {
-                _benefitItems1 = value;
+                _zeroBenefitItems = value;
 
                 OnPropertyChanged("ZeroBenefitItems");
 
@@ -602,7 +602,7 @@ namespace RALRIVEL.ViewModels
         }
         public override bool NotIsBusy
         {
-            get { return IsFutureBenefitsBusy || IsFutureBenefitMonthsBusy || IsCurrentMonthsBusy ? false : true; }
+            get { return !(IsFutureBenefitsBusy || IsFutureBenefitMonthsBusy || IsCurrentMonthsBusy); }
         }
         public new bool IsBusy
         {
@@ -611,7 +611,7 @@ namespace RALRIVEL.ViewModels
                 // Busy is derived from the three load flags, and the setter ignores its value.
                 // Setting IsBusy = true only re-raises notifications and has no effect until one
                 // flag is set.
-                return IsFutureBenefitsBusy || IsFutureBenefitMonthsBusy || IsCurrentMonthsBusy ? true : false;
+                return IsFutureBenefitsBusy || IsFutureBenefitMonthsBusy || IsCurrentMonthsBusy;
             }
             set
             {
@@ -822,7 +822,7 @@ namespace RALRIVEL.ViewModels
         }
 
 
-        public ICommand LessonSelectedWithParameterCommand { private set; get; }
+        public ICommand BenefitSelectedWithParameterCommand { private set; get; }
         private bool _isEnableZeroRemainingBenefitBalence;
         private bool _isZeroBenefitAvailable;
 
@@ -850,14 +850,14 @@ namespace RALRIVEL.ViewModels
         {
             get
             {
-                IThemeManager dh = DependencyService.Get<IThemeManager>();
+                IThemeManager themeManager = DependencyService.Get<IThemeManager>();
                 if (FutureDate1Active)
                 {
-                    return dh.DarkButtonEnabledBackgroundColor;
+                    return themeManager.DarkButtonEnabledBackgroundColor;
                 }
                 else
                 {
-                    return dh.ButtonDisabledBackgroundColor;
+                    return themeManager.ButtonDisabledBackgroundColor;
                 }
             }
         }
@@ -866,14 +866,14 @@ namespace RALRIVEL.ViewModels
         {
             get
             {
-                IThemeManager dh = DependencyService.Get<IThemeManager>();
+                IThemeManager themeManager = DependencyService.Get<IThemeManager>();
                 if (!FutureDate1Active)
                 {
-                    return dh.DarkButtonEnabledBackgroundColor;
+                    return themeManager.DarkButtonEnabledBackgroundColor;
                 }
                 else
                 {
-                    return dh.ButtonDisabledBackgroundColor;
+                    return themeManager.ButtonDisabledBackgroundColor;
                 }
             }
         }
@@ -881,7 +881,6 @@ namespace RALRIVEL.ViewModels
         {
             get
             {
-                IThemeManager dh = DependencyService.Get<IThemeManager>();
                 if (FutureDate1Active)
                 {
                     return Color.White;
@@ -897,7 +896,6 @@ namespace RALRIVEL.ViewModels
         {
             get
             {
-                IThemeManager dh = DependencyService.Get<IThemeManager>();
                 if (!FutureDate1Active)
                 {
                     return Color.White;
@@ -915,7 +913,6 @@ namespace RALRIVEL.ViewModels
         {
             get
             {
-                IThemeManager dh = DependencyService.Get<IThemeManager>();
                 if (FutureDate1Active)
                 {
                     return Color.Black;
@@ -931,7 +928,6 @@ namespace RALRIVEL.ViewModels
         {
             get
             {
-                IThemeManager dh = DependencyService.Get<IThemeManager>();
                 if (!FutureDate1Active)
                 {
                     return Color.Black;
@@ -965,7 +961,7 @@ namespace RALRIVEL.ViewModels
             MessagingCenter.Subscribe<string, string>("AndroidPermission", "AndroidPermission", (sender, arg) =>
             {
             });
-                    LessonSelectedWithParameterCommand = new Command<MobileBenefit>(OnLessonSelected);
+                    BenefitSelectedWithParameterCommand = new Command<MobileBenefit>(OnBenefitSelected);
             // Accept all messages from all sources, including null source
             MessagingCenter.Subscribe<string, string>("BenefitCellAction", "BenefitCellAction", (sender, arg) =>
             {
@@ -1027,7 +1023,7 @@ namespace RALRIVEL.ViewModels
                             FutureBenefitMonths.Clear();
                         }
 
-                        // This is always true, because it was set at 981. Here the chosen date
+                        // This is always true, because it was set above. Here the chosen date
                         // becomes CurrentBenefitsDate for the request in GetFutureData.
                         if (CurrentUserSingleton.Instance.CurrentUser.isFutureDateSelect)
                         {
@@ -1323,20 +1319,20 @@ namespace RALRIVEL.ViewModels
                     if (IsEnableZeroRemainingBenefitBalence)
                     {
                         //get zero balance benefits
-                        List<MobileBenefit> iiresponse = responseList.FindAll((z) => z.RemainingQuantity.Equals(0));
-                        Console.WriteLine("Non zero benefit cells order by Cat and Sub Cat :- " + iiresponse.ToList());
-                        ItemsII = new BenefitIINewtemList(new List<MobileBenefit>(iiresponse));
-                        ZeroBenefitItems = new BenefitIINewtemList(iiresponse);
+                        List<MobileBenefit> zeroBalanceBenefits = responseList.FindAll((z) => z.RemainingQuantity.Equals(0));
+                        Console.WriteLine("Non zero benefit cells order by Cat and Sub Cat :- " + zeroBalanceBenefits.ToList());
+                        ItemsII = new BenefitIINewtemList(new List<MobileBenefit>(zeroBalanceBenefits));
+                        ZeroBenefitItems = new BenefitIINewtemList(zeroBalanceBenefits);
 
                         // Sorting happens before filtering, so the remaining-balance list comes
                         // out ordered by category and then sub-category. The used list keeps the
                         // service order.
-                        var menuList = responseList.OrderBy(s => s.CategoryCode).ThenBy(p => p.SubCategoryCode).ToList().Where(a => !a.RemainingQuantity.Equals(0));
-                        Items2 = new BenefitINewtemList(new List<MobileBenefit>(menuList));
+                        var remainingBenefits = responseList.OrderBy(s => s.CategoryCode).ThenBy(p => p.SubCategoryCode).ToList().Where(a => !a.RemainingQuantity.Equals(0));
+                        Items2 = new BenefitINewtemList(new List<MobileBenefit>(remainingBenefits));
                         // IsZeroBenefitAvailable and the singleton flag are only ever set to true
                         // in this class, so once raised they stay raised for later months that
                         // have no used items.
-                        if (iiresponse.Count() != 0)
+                        if (zeroBalanceBenefits.Count() != 0)
                         {
                             IsZeroBenefitAvailable = true;
                             CurrentUserSingleton.IsZeroRemainingBenefitAvailable = true;
@@ -1352,8 +1348,8 @@ namespace RALRIVEL.ViewModels
                     // record in a response shares the same start and end dates.
                     var benefit = responseList.ElementAt(0);
                     BenefitsPeriod = string.Format("{0} - {1}", benefit.BenefitStartDate, benefit.BenefitEndDate);
-                    string[] benefitStartDateSplit = benefit.BenefitStartDate.ToString().Split('/');
-                    string[] benefitEndDateSplit = benefit.BenefitEndDate.ToString().Split('/');
+                    string[] benefitStartDateSplit = benefit.BenefitStartDate.Split('/');
+                    string[] benefitEndDateSplit = benefit.BenefitEndDate.Split('/');
                     // Keeps the middle part of a slash-separated date, e.g. "03/15/2024" gives
                     // "15". A date with no slash leaves null.
                     BaseConfiguration.BenefitStartDate = benefitStartDateSplit.Length > 1 ? benefitStartDateSplit.ElementAtOrDefault(1) : null;
@@ -1472,7 +1468,7 @@ namespace RALRIVEL.ViewModels
             FutureBenefitMonths = new List<DateTime>();
             if (response != null)
             {
-                // The dates are sorted by day here and then sorted again at 1410. Only the first
+                // The dates are sorted by day here and then sorted again below. Only the first
                 // sort affects which entry FutureDate1 reads from, and FutureDate1 reads from the
                 // unsorted response, not this list.
                 FutureBenefitMonths = response.Select(t => t.FutureDate).OrderBy(x => x.Date).ToList();
@@ -1515,8 +1511,7 @@ namespace RALRIVEL.ViewModels
             FutureDate1 = string.Empty;
             FutureDate2 = string.Empty;
 
-            var responseMonths = await base.ProcessWebServiceRequest(WebServiceRequestType.MYBENEFITSMONTHS);
-            MobileBenefitList[] response = (MobileBenefitList[])responseMonths;
+            MobileBenefitList[] response = (MobileBenefitList[])await base.ProcessWebServiceRequest(WebServiceRequestType.MYBENEFITSMONTHS);
             if (response != null)
             {
                 FutureBenefitMonths = new List<DateTime>();
@@ -1536,26 +1531,25 @@ namespace RALRIVEL.ViewModels
 
                     // The requests run one after another, one per future month, so the load time
                     // grows with the number of months returned.
-                    var response1 = await base.ProcessWebServiceRequest(WebServiceRequestType.MYBENEFITSBYMONTH);
-                    MobileBenefit[] response2 = (MobileBenefit[])response1;
-                    if (response2 != null)
+                    MobileBenefit[] monthBenefits = (MobileBenefit[])await base.ProcessWebServiceRequest(WebServiceRequestType.MYBENEFITSBYMONTH);
+                    if (monthBenefits != null)
                     {
-                        entry.BenefitStartDate = response2.ElementAtOrDefault(0)?.BenefitStartDate;
-                        entry.BenefitEndDate = response2.ElementAtOrDefault(0)?.BenefitEndDate;
+                        entry.BenefitStartDate = monthBenefits.ElementAtOrDefault(0)?.BenefitStartDate;
+                        entry.BenefitEndDate = monthBenefits.ElementAtOrDefault(0)?.BenefitEndDate;
 
                         // Only the first two successful month responses are kept. Any later
                         // response overwrites the second slot, so with three or more months Date2
                         // gets the data of the last month.
                         if (mobileFutureDate1Benefits == null)
                         {
-                            mobileFutureDate1Benefits = response2;
+                            mobileFutureDate1Benefits = monthBenefits;
                         }
                         else
                         {
-                            mobileFutureDate2Benefits = response2;
+                            mobileFutureDate2Benefits = monthBenefits;
                         }
-                        var fromDate = entry.BenefitStartDate.ToString().Split('/');
-                        var toDate = entry.BenefitEndDate.ToString().Split('/');
+                        var fromDate = entry.BenefitStartDate.Split('/');
+                        var toDate = entry.BenefitEndDate.Split('/');
                         entry.FutureDateFormatted = $"{entry.BenefitStartDate} - {entry.BenefitEndDate}";
                         // Drops the last slash part, e.g. "03/15/2024 - 04/14/2024" becomes "03/15
                         // - 04/14". A date without a slash gives an empty side.
@@ -1563,22 +1557,22 @@ namespace RALRIVEL.ViewModels
                     }
                 }
 
-                bool isFristTime = true;
+                bool isFirstTime = true;
                 FutureDate1Active = true;
 
                 // iOS Issue
                 foreach (MobileBenefitList mobileBeneList in response)
                 {
-                    if (isFristTime)
+                    if (isFirstTime)
                     {
                         FutureDate1 = mobileBeneList.FutureDateFormatted;
                         FutureMobileBenefitListDate1 = mobileBeneList;
                         CurrentfutureDate = mobileBeneList.FutureDate.Month.ToString();
-                        isFristTime = false;
+                        isFirstTime = false;
                     }
                     else
                     {
-                        // Only the first two periods get a tab. FutureDate2 was emptied at 1434,
+                        // Only the first two periods get a tab. FutureDate2 was emptied at the start,
                         // so the second entry fills it and any later entries are skipped.
                         if (string.IsNullOrEmpty(FutureDate2))
                         {
@@ -1592,19 +1586,19 @@ namespace RALRIVEL.ViewModels
                     mobileBeneList.GridBackground = GradientColorTop;
                     // Border width and font size differ by platform. On platforms other than iOS
                     // and Android, these values stay at whatever MobileBenefitList starts with.
-                    if (Device.RuntimePlatform == "iOS")
+                    if (Device.RuntimePlatform == Device.iOS)
                     {
                         mobileBeneList.BorderWidthBene = 1.0;
                     }
-                    if (Device.RuntimePlatform == "Android")
+                    if (Device.RuntimePlatform == Device.Android)
                     {
                         mobileBeneList.BorderWidthBene = 2.0;
                     }
-                    if (Device.RuntimePlatform == "iOS")
+                    if (Device.RuntimePlatform == Device.iOS)
                     {
                         mobileBeneList.AppointmentFontSize = FontSmallxR;
                     }
-                    if (Device.RuntimePlatform == "Android")
+                    if (Device.RuntimePlatform == Device.Android)
                     {
                         mobileBeneList.AppointmentFontSize = FontSizeLarge;
                     }
@@ -1612,12 +1606,11 @@ namespace RALRIVEL.ViewModels
 
                 // iOS Issue - END Code
 
-                List<MobileBenefitList> responseList = new List<MobileBenefitList>();
-                responseList = response.Select(t => t).ToList();
+                List<MobileBenefitList> responseList = response.Select(t => t).ToList();
                 Futurebenefits = new ObservableCollection<MobileBenefitList>(responseList);
                 BaseConfiguration.BenefitsMonthsList = responseList;
                 // This replaces the collection built two lines up. BenefitsMonthsList still refers
-                // to the list from 1517, not to this new one.
+                // to responseList, not to this new one.
                 Futurebenefits = new ObservableCollection<MobileBenefitList>(Futurebenefits.OrderBy(i => i.FutureDate));
 
                 // isFutureDateSelect is set by the FutureDateSelect message and by ShowAPLBrand.
@@ -1737,7 +1730,7 @@ namespace RALRIVEL.ViewModels
                 {
                     response = mobileBenefits;
                 }
-                List<MobileBenefit> responselist = new List<MobileBenefit>();
+                List<MobileBenefit> monthBenefits = new List<MobileBenefit>();
                 if (response != null)
                 {
                     responseList = response.OfType<MobileBenefit>().ToList();
@@ -1751,15 +1744,15 @@ namespace RALRIVEL.ViewModels
                 {
                     foreach (var mobileBeneItem in responseList)
                     {
-                        responselist.Add(mobileBeneItem);
+                        monthBenefits.Add(mobileBeneItem);
                     }
                 }
-                if (responselist.Count != 0)
+                if (monthBenefits.Count != 0)
                 {
                     // CurrentfutureDate holds the first period's month as a number without a
                     // leading zero, e.g. "4". A service IssueMonth of "04" will not match, and the
                     // Date2 tab would be marked active.
-                    if (CurrentfutureDate.Equals(responselist[0].IssueMonth))
+                    if (CurrentfutureDate.Equals(monthBenefits[0].IssueMonth))
                     {
                         FutureDate1Active = true;
                     }
@@ -1773,8 +1766,8 @@ namespace RALRIVEL.ViewModels
 
 
                     IsNotEmpty = true;
-                    var benefitsList = responselist.ElementAt(0);
-                    CurrentUserSingleton.Instance.BenefitPeriodDate = string.Format("{0} - {1}", benefitsList.BenefitStartDate, benefitsList.BenefitEndDate);
+                    var firstBenefit = monthBenefits.ElementAt(0);
+                    CurrentUserSingleton.Instance.BenefitPeriodDate = string.Format("{0} - {1}", firstBenefit.BenefitStartDate, firstBenefit.BenefitEndDate);
                     BenefitsPeriod = CurrentUserSingleton.Instance.BenefitPeriodDate;
                 }
                 else
@@ -1829,9 +1822,9 @@ namespace RALRIVEL.ViewModels
         }
 
 
-        public void OnLessonSelected(MobileBenefit lessionModel)
+        public void OnBenefitSelected(MobileBenefit benefit)
         {
-            CurrentUserSingleton.Instance.CurrentUser.selectedMobileBenefit = lessionModel;
+            CurrentUserSingleton.Instance.CurrentUser.selectedMobileBenefit = benefit;
             CurrentUserSingleton.Instance.CurrentUser.selectedCurrentBenefitDate = CurrentBenefitsDate;
             ShowAPLBrand();
         }
@@ -1968,7 +1961,7 @@ namespace RALRIVEL.ViewModels
         {
             // Only Android asks for the camera permission here. On other platforms the check is
             // left to the camera service.
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 if (!await DependencyService.Get<IAppHelper>().CheckPermission(PermissionType.CAMERA))
                     return;

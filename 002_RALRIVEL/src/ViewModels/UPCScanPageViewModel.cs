@@ -30,9 +30,9 @@ namespace RALRIVEL.ViewModels
 			get
 			{
 				// Entry 0 is English and entry 1 Spanish; the array is rebuilt on every read.
-				string[] InstructionHeader_ = { "To submit a UPC review by the Northvale state RALRIVEL office, Please follow these simple steps", "Para enviar una revisión UPC por parte de la oficina de RALRIVEL del estado de Northvale, siga estos sencillos pasos" };
+				string[] instructionHeaders = { "To submit a UPC review by the Northvale state RALRIVEL office, Please follow these simple steps", "Para enviar una revisión UPC por parte de la oficina de RALRIVEL del estado de Northvale, siga estos sencillos pasos" };
 			    // LangNum outside 0..1 throws IndexOutOfRangeException.
-			    return InstructionHeader_[BaseConfiguration.LangNum];
+			    return instructionHeaders[BaseConfiguration.LangNum];
 			}
 		}
 

@@ -22,7 +22,7 @@ namespace RALRIVEL.Views
     {
         #region Properties
         /// <summary>
-        /// Hold the scroll views built most recently by OnLessonsListChanged for the remaining (B),
+        /// Hold the scroll views built most recently by OnBenefitListChanged for the remaining (B),
         /// redeemed (R) and future (F) sections. They are replaced on every rebuild.
         /// </summary>
         ScrollView scrollViewB;
@@ -124,8 +124,8 @@ namespace RALRIVEL.Views
                 // second += would make every raise rebuild the tiles twice.
                 if (BindingContext != null)
                 {
-                    MyBenefitsPageViewModel.OnBenefitListChange -= OnLessonsListChanged;
-                    MyBenefitsPageViewModel.OnBenefitListChange += OnLessonsListChanged;
+                    MyBenefitsPageViewModel.OnBenefitListChange -= OnBenefitListChanged;
+                    MyBenefitsPageViewModel.OnBenefitListChange += OnBenefitListChanged;
                 }
             };
 
@@ -186,23 +186,22 @@ namespace RALRIVEL.Views
 
                 // The sender must be a Grid whose BindingContext is a MobileBenefitList. Any other
                 // sender or context ends in an exception, which the catch below absorbs.
-                var mgr = (sender as Grid).BindingContext as MobileBenefitList;
+                var tappedPeriod = (sender as Grid).BindingContext as MobileBenefitList;
 
-                mgr.BackgroundColorFrame = ViewModel.EntryColorBackground;
-                mgr.BorderColorFrame = ViewModel.NavigationBarBackground;
+                tappedPeriod.BackgroundColorFrame = ViewModel.EntryColorBackground;
+                tappedPeriod.BorderColorFrame = ViewModel.NavigationBarBackground;
 
                 // The grid's first gesture recognizer must be a TapGestureRecognizer with a
                 // non-null CommandParameter. Only the text before the first "-" is sent: "A-B-C"
                 // gives "A", and a value with no "-" is sent whole.
-                var _date = ((sender as Grid).GestureRecognizers[0] as Xamarin.Forms.TapGestureRecognizer).CommandParameter.ToString().Split(new string[] { "-" }, StringSplitOptions.None)[0];
+                var startDate = ((sender as Grid).GestureRecognizers[0] as Xamarin.Forms.TapGestureRecognizer).CommandParameter.ToString().Split(new string[] { "-" }, StringSplitOptions.None)[0];
 
                 // Subscribers must use the sender type string and the message name "DateSelected"
                 // to receive the date.
-                MessagingCenter.Send<string, string>("FutureDateSelect", "DateSelected", _date);
+                MessagingCenter.Send<string, string>("FutureDateSelect", "DateSelected", startDate);
             }
-            catch(Exception ex)
+            catch (Exception)
             {
-                var val = ex.Message;
             }
 
         }
@@ -361,8 +360,8 @@ namespace RALRIVEL.Views
             // refresh raises rebuilds the tiles.
             MyBenefitsPageViewModel.OnListChanged -= OnListChanged;
             MyBenefitsPageViewModel.OnListChanged += OnListChanged;
-            MyBenefitsPageViewModel.OnBenefitListChange -= OnLessonsListChanged;
-            MyBenefitsPageViewModel.OnBenefitListChange += OnLessonsListChanged;
+            MyBenefitsPageViewModel.OnBenefitListChange -= OnBenefitListChanged;
+            MyBenefitsPageViewModel.OnBenefitListChange += OnBenefitListChanged;
             base.OnAppearing();
         }
 
@@ -371,7 +370,7 @@ namespace RALRIVEL.Views
             // The tiles are dropped when the page leaves the screen. They come back only when the
             // next benefit list change rebuilds them.
             MyBenefitsPageViewModel.OnListChanged -= OnListChanged;
-            MyBenefitsPageViewModel.OnBenefitListChange -= OnLessonsListChanged;
+            MyBenefitsPageViewModel.OnBenefitListChange -= OnBenefitListChanged;
             base.OnDisappearing();
             this.BaseLayoutB.Children.Clear();
             this.BaseLayoutR.Children.Clear();
@@ -387,7 +386,7 @@ namespace RALRIVEL.Views
         /// attaches views. A null list leaves the current tiles in place. An empty list clears all
         /// three sections and returns without touching the busy flags.
         /// </summary>
-        private async void OnLessonsListChanged(ObservableCollection<MobileBenefit> benefits)
+        private async void OnBenefitListChanged(ObservableCollection<MobileBenefit> benefits)
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
@@ -413,7 +412,6 @@ namespace RALRIVEL.Views
 
 
 
-                var _themeManager = DependencyService.Get<IThemeManager>();
 
                 // This flag is read when the delegate runs, not when the event was raised. When
                 // true, the remaining and redeemed sections are built; otherwise only the future
@@ -558,7 +556,7 @@ namespace RALRIVEL.Views
                         };
 
 
-                        ((RoundedCornerView)roundedCornerView).Children.Add(grid);
+                        roundedCornerView.Children.Add(grid);
                         // Tile layout. Column 0, rows 0 to 1, holds the circle and the icon,
                         // overlaid. Column 1 holds the quantity in row 0 and the package size in
                         // row 1. Row 2 holds the description across both columns.
@@ -614,15 +612,15 @@ namespace RALRIVEL.Views
 
                         tapGestureRecognizer.Tapped += (sender, e) =>
                         {
-                            var mav = (MobileBenefit)((TappedEventArgs)e).Parameter;
+                            var tappedBenefit = (MobileBenefit)((TappedEventArgs)e).Parameter;
 
-                            ViewModel.LessonSelectedWithParameterCommand.Execute(mav);
+                            ViewModel.BenefitSelectedWithParameterCommand.Execute(tappedBenefit);
                         };
 
 
                         // When the flag is on, a benefit with nothing remaining is dimmed to 30%
                         // opacity. The tile stays tappable.
-                        if (config.EnableZeroRemainingBenefitBalence == true)
+                        if (config.EnableZeroRemainingBenefitBalence)
                         {
 
                             if (benefit.RemainingQuantity.Equals(0))
@@ -634,12 +632,12 @@ namespace RALRIVEL.Views
                         stackL.GestureRecognizers.Add(tapGestureRecognizer);
 
 
-                        ((Layout<View>)layoutB).Children.Add(stackL);
+                        layoutB.Children.Add(stackL);
 
                         // The layout starts empty and gains one tile per item, so this holds only
                         // after the last tile. The started task has an empty body, so the await is
                         // its only effect.
-                        if ((((Layout<View>)layoutB).Children.Count != 0) && (benefits.Count == ((Layout<View>)layoutB).Children.Count))
+                        if ((layoutB.Children.Count != 0) && (benefits.Count == layoutB.Children.Count))
                         {
                             await Task.Factory.StartNew(() =>
                             {
@@ -749,7 +747,7 @@ namespace RALRIVEL.Views
                         };
 
 
-                        ((RoundedCornerView)roundedCornerView).Children.Add(grid);
+                        roundedCornerView.Children.Add(grid);
                         grid.Children.Add(imageCheck, 0, 0);
                         Grid.SetRowSpan(imageCheck, 2);
                         Grid.SetColumnSpan(imageCheck, 1);
@@ -793,7 +791,7 @@ namespace RALRIVEL.Views
                         stackR.Opacity = .70;
                         layoutR.Children.Add(stackR);
 
-                        if ((((Layout<View>)layoutR).Children.Count != 0) && (benefits.Count == ((Layout<View>)layoutR).Children.Count))
+                        if ((layoutR.Children.Count != 0) && (benefits.Count == layoutR.Children.Count))
                         {
                             await Task.Factory.StartNew(() =>
                             {
@@ -965,7 +963,7 @@ namespace RALRIVEL.Views
                         };
 
 
-                        ((RoundedCornerView)roundedCornerView).Children.Add(grid);
+                        roundedCornerView.Children.Add(grid);
                         grid.Children.Add(imageCheck, 0, 0);
                         Grid.SetRowSpan(imageCheck, 2);
                         Grid.SetColumnSpan(imageCheck, 1);
@@ -1010,12 +1008,12 @@ namespace RALRIVEL.Views
                         tapGestureRecognizer.CommandParameter = benefit;
                         tapGestureRecognizer.Tapped += (sender, e) =>
                         {
-                            var mav = (MobileBenefit)((TappedEventArgs)e).Parameter;
-                            ViewModel.LessonSelectedWithParameterCommand.Execute(mav);
+                            var tappedBenefit = (MobileBenefit)((TappedEventArgs)e).Parameter;
+                            ViewModel.BenefitSelectedWithParameterCommand.Execute(tappedBenefit);
                         };
 
 
-                        if (config.EnableZeroRemainingBenefitBalence == true)
+                        if (config.EnableZeroRemainingBenefitBalence)
                         {
 
                             if (benefit.RemainingQuantity.Equals(0))
@@ -1029,7 +1027,7 @@ namespace RALRIVEL.Views
 
                         layoutF.Children.Add(stackL);
 
-                        if ((((Layout<View>)layoutF).Children.Count != 0) && (benefits.Count == ((Layout<View>)layoutF).Children.Count))
+                        if ((layoutF.Children.Count != 0) && (benefits.Count == layoutF.Children.Count))
                         {
                             await Task.Factory.StartNew(() =>
                             {
